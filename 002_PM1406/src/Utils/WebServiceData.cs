@@ -1,0 +1,136 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace PM1406.Utils
+{
+    /// <summary>
+    /// Downloads standards and samples from the web service into local .dat files and reads them
+    /// back; the storage folder is created on first use of the class.
+    /// </summary>
+    internal static class WebServiceData
+    {
+        private static readonly string _STORAGE_PATH;
+        private static readonly string _FILE_STANDARDS;
+        private static readonly string _FILE_SAMPLES;
+
+        /// <summary>
+        /// True only when both cache files exist; says nothing about whether their contents are
+        /// complete.
+        /// </summary>
+        public static bool IS_DOWNLOADED
+        {
+            get
+            {
+                return File.Exists(_FILE_SAMPLES) &&
+                       File.Exists(_FILE_STANDARDS);
+            }
+        }
+
+        static WebServiceData()
+        {
+            _STORAGE_PATH = Program.STORAGE_PATH + "WebServiceData" +
+                            Path.DirectorySeparatorChar;
+            _FILE_STANDARDS = _STORAGE_PATH + Properties.Settings.Default.WebServiceDataStandards +
+                              ".dat";
+            _FILE_SAMPLES = _STORAGE_PATH + Properties.Settings.Default.WebServiceDataSamples +
+                            ".dat";
+            if (!Directory.Exists(_STORAGE_PATH))
+            {
+                Directory.CreateDirectory(_STORAGE_PATH);
+            }
+        }
+
+        /// <summary>
+        /// Both lists are fully fetched before anything is written, so a failed download throws
+        /// before either cache file is replaced.
+        /// </summary>
+        internal static void FETCH()
+        {
+            var _standards = new List<object>();
+            _FETCH(Properties.Settings.Default.WebServiceDataBaseUri + 
+                Properties.Settings.Default.WebServiceDataStandards + "/" +
+                Properties.Settings.Default.WebServiceDataQueryString,
+                _standards);
+
+            var samples = new List<object>();
+            _FETCH(Properties.Settings.Default.WebServiceDataBaseUri +
+                Properties.Settings.Default.WebServiceDataSamples + "/" +
+                Properties.Settings.Default.WebServiceDataQueryString,
+                samples);
+
+
+            Serializer.SAVE(_standards, _FILE_STANDARDS);
+            Serializer.SAVE(samples, _FILE_SAMPLES);
+        }
+
+        /// <summary>
+        /// Follows Meta.Next recursively, appending every page into the same list.
+        /// </summary>
+        private static void _FETCH(string s, List<object> list)
+        {
+            using (WebClient wc = new WebClient())
+            {
+                string xml = wc.DownloadString(s);
+
+                // The stream is not rewound after writing, so the reader starts at its current
+                // position.
+                var memoryStream = new MemoryStream();
+                var encoding = new UnicodeEncoding();
+                var bytes = encoding.GetBytes(xml);
+                memoryStream.Write(bytes, 0, bytes.Length);
+
+                var reader = new StreamReader(memoryStream);
+                var xmlReader = XmlReader.Create(reader,
+                    new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null });
+                object obj = null;
+
+                // Compares the whole request URI with the bare resource name, so deserialization
+                // runs only when the two strings are equal; otherwise obj stays null and no paging
+                // happens.
+                if (s == Properties.Settings.Default.WebServiceDataStandards)
+                {
+                    var serializer = new XmlSerializer(typeof (StandardResponse));
+                    obj = serializer.Deserialize(xmlReader);
+                    list.AddRange(((StandardResponse) obj).Standards);
+                }
+                else if (s == Properties.Settings.Default.WebServiceDataSamples)
+                {
+                    var serializer = new XmlSerializer(typeof(SampleResponse));
+                    obj = serializer.Deserialize(xmlReader);
+                    list.AddRange(((SampleResponse)obj).Standards);
+                }
+
+                memoryStream.Close();
+
+                if (obj == null) return;
+
+                // A non-empty Next is treated as a path relative to the base URI.
+                if (!string.IsNullOrEmpty(((Response) obj).Meta.Next))
+                {
+                    _FETCH(Properties.Settings.Default.WebServiceDataBaseUri + ((Response)obj).Meta.Next, list);   
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns an empty list when the cache cannot be loaded, so callers never get null.
+        /// </summary>
+        public static IEnumerable<Pm1406DeviceLibrary.Standard> READ_STANDARDS()
+        {
+            var standards = (List<Pm1406DeviceLibrary.Standard>)Serializer.LOAD(_FILE_STANDARDS);
+
+            return standards ?? new List<Pm1406DeviceLibrary.Standard>();
+        }
+
+        public static IEnumerable<Pm1406DeviceLibrary.Sample> READ_SAMPLES()
+        {
+            var standards = (List<Pm1406DeviceLibrary.Sample>)Serializer.LOAD(_FILE_SAMPLES);
+
+            return standards ?? new List<Pm1406DeviceLibrary.Sample>();
+        }
+    }
+}
