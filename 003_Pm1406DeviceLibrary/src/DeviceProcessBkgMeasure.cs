@@ -74,11 +74,11 @@ namespace Pm1406DeviceLibrary
                             case MeasuredValueType.MeasuredValueTypeCs137:
                                 // Energy window limits are converted to channels with the current
                                 // calibration and spectrum length.
-                                cps = CalculateCps(spectrum, MeasuredValueType.MeasuredValueTypeCs137, calibr.ToChannel(this.RangeCs137.Min(), (uint)spectrum.Data.Length), calibr.ToChannel(this.RangeCs137.Max(), (uint)spectrum.Data.Length));
+                                cps = CalculateCps(spectrum, MeasuredValueType.MeasuredValueTypeCs137, new uint[] { calibr.ToChannel(this.RangeCs137.Min(), (uint)spectrum.Data.Length), calibr.ToChannel(this.RangeCs137.Max(), (uint)spectrum.Data.Length) });
                                 actvity = this.ActivityMinCs137;
                                 break;
                             case MeasuredValueType.MeasuredValueTypeK40:
-                                cps = CalculateCps(spectrum, MeasuredValueType.MeasuredValueTypeK40, calibr.ToChannel(this.RangeK40.Min(), (uint)spectrum.Data.Length), calibr.ToChannel(this.RangeK40.Max(), (uint)spectrum.Data.Length));
+                                cps = CalculateCps(spectrum, MeasuredValueType.MeasuredValueTypeK40, new uint[] { calibr.ToChannel(this.RangeK40.Min(), (uint)spectrum.Data.Length), calibr.ToChannel(this.RangeK40.Max(), (uint)spectrum.Data.Length) });
                                 actvity = this.ActivityMinK40;
                                 break;
                             default:

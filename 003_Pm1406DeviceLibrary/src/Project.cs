@@ -569,7 +569,7 @@ namespace Pm1406DeviceLibrary
             if (_hardware == null) { throw new Exception(); }
             SpectrumDataBase sp = _hardware.ReadSpectrum(false);
             sp.Temperature = _hardware.GetTemperature();
-            EnergyCalibrationPoint calibrationPoint = ADeviceProcess.Calibration.GetByTemperature(sp.Temperature);
+            EnergyCalibrationPoint calibrationPoint = _hardware.ReadCalibrations().GetByTemperature(sp.Temperature);
             if (bScale)
             {
                 sp.Scale(calibrationPoint.nScale1, calibrationPoint.nScale2);
@@ -894,10 +894,10 @@ namespace Pm1406DeviceLibrary
                             // coefficient of 3 that is 0.3. With no rate or no time it is 1.
                             fault = (cps > 0) && (timeStorage > 0) ? FalseAlarmCoefficient / Math.Sqrt(cps * timeStorage) : 1;
                             // Once the estimated time is reached, the exact test decides between
-                            // ValueQualOK and ValueQualParamsThr2. Before that, the approximate
+                            // ValueQualNormal and ValueQualParamsThr2. Before that, the approximate
                             // test can already report ValueQualParamsThr2, but otherwise the
-                            // result stays ValueQualParams.
-                            qualif = (timeStorage >= secondsEstimate) ? IsBkgChangedExact(cps, cpsCurrent, timeStorage) ? ValueQual.ValueQualParamsThr2 : ValueQual.ValueQualOK : IsBkgChangedAprox(cps, cpsCurrent, timeStorage) ? ValueQual.ValueQualParamsThr2 : ValueQual.ValueQualParams;
+                            // result stays ValueQualNotReady.
+                            qualif = (timeStorage >= secondsEstimate) ? IsBkgChangedExact(cps, cpsCurrent, timeStorage) ? ValueQual.ValueQualParamsThr2 : ValueQual.ValueQualNormal : IsBkgChangedAprox(cps, cpsCurrent, timeStorage) ? ValueQual.ValueQualParamsThr2 : ValueQual.ValueQualNotReady;
                             measurementResult.MeasuredValue.Add(mode, new MeasuredValue() { Value = cps, Threshold = cpsMin, Probability = fault, Qualifier = qualif });
                             // The remaining time follows the slowest isotope, so the run continues
                             // until every enabled isotope has enough statistics.

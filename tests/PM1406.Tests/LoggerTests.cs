@@ -1,5 +1,5 @@
+using System;
 using System.IO;
-using System.Threading;
 using DataLogger;
 using Xunit;
 
@@ -7,13 +7,30 @@ namespace PM1406.Tests
 {
     public class LoggerTests
     {
-        [Fact]
-        public void StoreWritesLogWhileMakeLogIsTrue()
+        private static string Read(string path)
         {
-            Logger.MakeLog = true;
-            Logger.Store("probe");
-            Thread.Sleep(500);
+            try { return File.ReadAllText(path); } catch (IOException) { return ""; }
+        }
+
+        [Fact]
+        public void StoreWritesTheLogBesideTheAssemblyOnlyWhileMakeLogIsTrue()
+        {
+            var log = Path.Combine(Path.GetDirectoryName(typeof(Logger).Assembly.Location), "DeviceLibrary.log");
+            var off = "off " + Guid.NewGuid();
+            var on = "on " + Guid.NewGuid();
             Logger.MakeLog = false;
+            Logger.Store(off);
+            Logger.MakeLog = true;
+            try
+            {
+                Logger.Store(on);
+                Make.WaitFor(() => Read(log).Contains(on), 10);
+            }
+            finally
+            {
+                Logger.MakeLog = false;
+            }
+            Assert.DoesNotContain(off, Read(log));
         }
     }
 }

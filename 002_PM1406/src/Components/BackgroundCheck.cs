@@ -61,7 +61,7 @@ namespace PM1406.Components {
         _csRow.Status = "";
 				_kRow.Status = "";
         measureBackgroundDataRowBindingSource.ResetBindings(true);
-				Program.DEVICE.SetState(DeviceState.MEASURE, false);
+				Program.DEVICE.SetState(DeviceState.DeviceStateBkgCheck, false);
 				worker.Enabled = true;
 				timeLine.Start();
         Program.MAIN_FORM.IsOperationInProgress = true;
@@ -74,7 +74,7 @@ namespace PM1406.Components {
 				switch (result) {
 					case DialogResult.Yes:
 						Program.DEVICE.Stop();
-						Program.DEVICE.SetState(DeviceState.UNKNOWN, false);
+						Program.DEVICE.SetState(DeviceState.DeviceStateNone, false);
 						worker.Enabled = false;
 						timeLine.Stop();
 						Program.MAIN_FORM.IsOperationInProgress = false;
@@ -101,14 +101,14 @@ namespace PM1406.Components {
 			MeasuredValue csValue;
 			// A missing measurement or value passes null, which returns false and leaves that
 			// row's previous status on screen.
-			if (_measure != null && _measure.MeasuredValue.TryGetValue(MeasuredValueType.CS_SMOOTHED, out csValue)) {
+			if (_measure != null && _measure.MeasuredValue.TryGetValue(MeasuredValueType.MeasuredValueTypeCs137, out csValue)) {
         anyOutOfRange |= _SetBackgroundResult(csValue, Utils.MeasurementType.CS);
       }
       else {
         anyOutOfRange |= _SetBackgroundResult(null, Utils.MeasurementType.CS);
       }
 			MeasuredValue kValue;
-			if (_measure != null && _measure.MeasuredValue.TryGetValue(MeasuredValueType.K, out kValue)) {
+			if (_measure != null && _measure.MeasuredValue.TryGetValue(MeasuredValueType.MeasuredValueTypeK40, out kValue)) {
         anyOutOfRange |= _SetBackgroundResult(kValue, Utils.MeasurementType.K);
 			}
 			else {
@@ -117,7 +117,7 @@ namespace PM1406.Components {
 			// The timer is stopped in _EnableForm before any message box opens. The modal box
 			// keeps pumping messages, so a running timer would tick again and repeat this
 			// completion branch.
-			if (Program.DEVICE.ProcessState == CurrentProcessState.COMPLETED) {
+			if (Program.DEVICE.ProcessState == CurrentProcessState.Stop) {
         _EnableForm();
 				// The check time is recorded on every completed run, including one whose
 				// background is out of range.
@@ -158,14 +158,14 @@ namespace PM1406.Components {
 			// Only LowLimit and HighLimit count as out of range. Any qualifier not listed leaves
 			// an empty status, which the row styling shows in the plain text colour.
 			switch (value.Qualifier) {
-				case ValueQual.Ok:
+				case ValueQual.ValueQualNormal:
 					text = Resources.Normal;
 					break;
-				case ValueQual.Unknown:
+				case ValueQual.ValueQualNotReady:
 					text = Resources.Not_Ready;
 					break;
-				case ValueQual.LowLimit:
-				case ValueQual.HighLimit:
+				case ValueQual.ValueQualParamsThr1:
+				case ValueQual.ValueQualParamsThr2:
 					text = Resources.Threshold;
           isError = true;
 					break;
@@ -198,7 +198,7 @@ namespace PM1406.Components {
 		/// </summary>
 		private void _CancelButtonClick(object sender, EventArgs e) {
 			Program.DEVICE.Stop();
-			Program.DEVICE.SetState(DeviceState.UNKNOWN, false);
+			Program.DEVICE.SetState(DeviceState.DeviceStateNone, false);
 			Program.MAIN_FORM.TryToReReturnToMainView();
 		}
 		#endregion

@@ -55,6 +55,7 @@ namespace PM1406.Components
     private DevExpress.XtraEditors.LabelControl printDataBtn;
     private DevExpress.XtraGrid.Columns.GridColumn reportColumn;
     private DevExpress.XtraEditors.Repository.RepositoryItemHyperLinkEdit repositoryItemHyperLinkEdit;
+    private readonly Timer _derTimer;
 
     public MainView()
     {
@@ -68,6 +69,8 @@ namespace PM1406.Components
       // Re-parenting puts the export and print links on top of the grid instead of beside it in
       // the split panel.
       gridActionsPanel.Parent = grid;
+      _derTimer = new Timer(components) { Interval = Properties.Settings.Default.TimersInterval };
+      _derTimer.Tick += _DerTimerTick;
     }
 
     private void _LoadSamplesList()
@@ -160,7 +163,7 @@ namespace PM1406.Components
         {
           e.DisplayText = PM1406.Properties.Resources.Not_Detected;
         }
-        else if(model.ValueQual == ValueQual.Overload)
+        else if(model.ValueQual == ValueQual.ValueQualOvl)
         {
           e.DisplayText = PM1406.Properties.Resources.Overload;
         }
@@ -170,7 +173,7 @@ namespace PM1406.Components
       {
           // A probability is meaningless when nothing was detected or the reading overloaded, so a
           // dash replaces the number.
-          if (model.ValueQual == ValueQual.Overload || model.NotDetected)
+          if (model.ValueQual == ValueQual.ValueQualOvl || model.NotDetected)
           {
               e.DisplayText = "---";
           }
@@ -185,7 +188,33 @@ namespace PM1406.Components
 
     private void _DerStartButtonClick(object sender, EventArgs e)
     {
+      if (!_derTimer.Enabled)
+      {
+        Program.DEVICE.SetState(DeviceState.DeviceStateDoseRateMeasurement);
+        Program.MAIN_FORM.IsOperationInProgress = true;
+        derStartButton.Text = PM1406.Properties.Resources.Stop;
+        derHelpText.Text = PM1406.Properties.Resources.Dose_Rate_Measurement;
+        _derTimer.Start();
+        return;
+      }
+      _derTimer.Stop();
+      Program.DEVICE.Stop();
+      Program.DEVICE.SetState(DeviceState.DeviceStateNone);
+      Program.MAIN_FORM.IsOperationInProgress = false;
+      derStartButton.Text = PM1406.Properties.Resources.Start;
+    }
 
+    private void _DerTimerTick(object sender, EventArgs e)
+    {
+      var measurement = Program.DEVICE.Measurement;
+      MeasuredValue value;
+      if (measurement == null || !measurement.MeasuredValue.TryGetValue(MeasuredValueType.MeasuredValueTypeCs137, out value))
+      {
+        return;
+      }
+      var qual = MeasureQualificator.QUALIFICATORS[value.Qualifier];
+      derHelpText.Text = string.Format("{0:0.000}  {1}", value.Value, qual.Title);
+      derHelpText.Appearance.ForeColor = qual.Color;
     }
 
     protected override void Dispose(bool disposing)

@@ -17,8 +17,8 @@ namespace PM1406.Components {
     public class MeasureActivity : DevExpress.XtraEditors.XtraUserControl, IView {
         internal const int STATUS_IMAGE = 7;
 
-        private readonly MeasureActivityResultData _csRow = new MeasureActivityResultData {Name = Properties.Resources.Name_CS137, ValueQual = ValueQual.NA, IsMeasured = false};
-        private readonly MeasureActivityResultData _kRow = new MeasureActivityResultData {Name = Properties.Resources.Name_K40, ValueQual = ValueQual.NA, IsMeasured = false};
+        private readonly MeasureActivityResultData _csRow = new MeasureActivityResultData {Name = Properties.Resources.Name_CS137, ValueQual = ValueQual.ValueQualNotAvaliable, IsMeasured = false};
+        private readonly MeasureActivityResultData _kRow = new MeasureActivityResultData {Name = Properties.Resources.Name_K40, ValueQual = ValueQual.ValueQualNotAvaliable, IsMeasured = false};
         private MeasureActivityData _data;
 
         private bool _kRowAdded;
@@ -160,7 +160,8 @@ namespace PM1406.Components {
                 // Rows are cleared before the device state changes, so the first tick cannot mix
                 // values from the previous run.
                 _ResetData();
-                Program.DEVICE.SetState(DeviceState.MEASURING_SAMPLE_ACTIVITY, continueMeasurement.Checked);
+                Program.DEVICE.SetState(DeviceState.DeviceStateActivity, continueMeasurement.Checked);
+                Program.RESENT_SAMPLES_LIST.Add(_data.Sample.Id);
                 worker.Enabled = true;
                 timeLine.Start();
                 Program.MAIN_FORM.IsOperationInProgress = true;
@@ -175,15 +176,15 @@ namespace PM1406.Components {
                 // The dialog is told whether at least one row holds a usable value, meaning
                 // neither VALUE_FAIL nor NA. Yes stops and saves, No keeps the run going, and any
                 // other result stops without saving.
-                var s = new StoppingMeasure(_csRow.ValueQual != ValueQual.VALUE_FAIL && _csRow.ValueQual != ValueQual.NA ||
-                                            _kRow.ValueQual != ValueQual.VALUE_FAIL && _kRow.ValueQual != ValueQual.NA);
+                var s = new StoppingMeasure(_csRow.ValueQual != ValueQual.ValueQualNotReady && _csRow.ValueQual != ValueQual.ValueQualNotAvaliable ||
+                                            _kRow.ValueQual != ValueQual.ValueQualNotReady && _kRow.ValueQual != ValueQual.ValueQualNotAvaliable);
                 s.ShowDialog();
                 if (s.DialogResult != DialogResult.No) {
                     Program.DEVICE.Stop();
                     worker.Enabled = false;
                     TimeSpan t = timeLine.Stop();
                     Program.MAIN_FORM.IsOperationInProgress = false;
-                    Program.DEVICE.SetState(DeviceState.STANDBY, false);
+                    Program.DEVICE.SetState(DeviceState.DeviceStateNone, false);
                     startStopButton.Text = PM1406.Properties.Resources.Start;
                     cancelButton.Enabled = backButton.Enabled = continueMeasurement.Enabled = true;
 
@@ -200,11 +201,11 @@ namespace PM1406.Components {
         }
 
         private void _ResetData() {
-            _csRow.ValueQual = ValueQual.NA;
+            _csRow.ValueQual = ValueQual.ValueQualNotAvaliable;
             _csRow.IsMeasured = false;
             _csRow.Probability = _csRow.Threshold = _csRow.Value = 0;
 
-            _kRow.ValueQual = ValueQual.NA;
+            _kRow.ValueQual = ValueQual.ValueQualNotAvaliable;
             _kRow.IsMeasured = false;
             _kRow.Probability = _kRow.Threshold = _kRow.Value = 0;
 
@@ -231,7 +232,7 @@ namespace PM1406.Components {
             }
 
             // CS_READY is the normal end of a run. The drift check above can end it earlier.
-            if (Program.DEVICE.ProcessState == CurrentProcessState.CS_READY) {
+            if (Program.DEVICE.ProcessState == CurrentProcessState.Stop) {
                 _MeasureEnded();
             }
         }
@@ -241,11 +242,11 @@ namespace PM1406.Components {
                 return;
             }
 
-            ValueQual csQualificator = ValueQual.NA;
-            ValueQual kQualificator = ValueQual.NA;
+            ValueQual csQualificator = ValueQual.ValueQualNotAvaliable;
+            ValueQual kQualificator = ValueQual.ValueQualNotAvaliable;
 
             MeasuredValue measuredValue;
-            if (measure.MeasuredValue.TryGetValue(MeasuredValueType.CS137, out measuredValue)) {
+            if (measure.MeasuredValue.TryGetValue(MeasuredValueType.MeasuredValueTypeCs137, out measuredValue)) {
                 // Each row is bound the first time its nuclide appears. The flags stop a second
                 // Add from duplicating the row on later ticks, and a nuclide the device never
                 // reports never gets a row.
@@ -257,7 +258,7 @@ namespace PM1406.Components {
                 csQualificator = measuredValue.Qualifier;
             }
 
-            if (measure.MeasuredValue.TryGetValue(MeasuredValueType.K40, out measuredValue)) {
+            if (measure.MeasuredValue.TryGetValue(MeasuredValueType.MeasuredValueTypeK40, out measuredValue)) {
                 if (!_kRowAdded) {
                     measureActivityResultDataBindingSource.Add(_kRow);
                     _kRowAdded = true;
@@ -273,7 +274,7 @@ namespace PM1406.Components {
             pictureOverlay.Image = qual.Image;
             // A usable verdict is shown as white text on the verdict colour. FAIL and NA keep a
             // transparent background with coloured text, so they do not look like a result.
-            if (ctmQualificator != ValueQual.VALUE_FAIL && ctmQualificator != ValueQual.NA) {
+            if (ctmQualificator != ValueQual.ValueQualNotReady && ctmQualificator != ValueQual.ValueQualNotAvaliable) {
                 conclusion.Appearance.ForeColor = System.Drawing.Color.White;
                 conclusion.Appearance.BackColor = qual.Color;
             } else {
@@ -300,14 +301,14 @@ namespace PM1406.Components {
         /// with any other low-band value gives VALUE_FAIL.
         /// </summary>
         private static ValueQual _CHOOSE_QUALIFICATOR(ValueQual q1, ValueQual q2) {
-            if (q1 == ValueQual.NA) {
+            if (q1 == ValueQual.ValueQualNotAvaliable) {
                 return q2;
             }
-            if (q2 == ValueQual.NA) {
+            if (q2 == ValueQual.ValueQualNotAvaliable) {
                 return q1;
             }
-            if (q1 <= ValueQual.VALUE_OVERLIMIT || q2 <= ValueQual.VALUE_OVERLIMIT) {
-                return q1 == ValueQual.VALUE_OK && q2 == ValueQual.VALUE_OK ? ValueQual.VALUE_OK : ValueQual.VALUE_FAIL;
+            if (q1 <= ValueQual.ValueQualNotReady || q2 <= ValueQual.ValueQualNotReady) {
+                return q1 == ValueQual.ValueQualNormal && q2 == ValueQual.ValueQualNormal ? ValueQual.ValueQualNormal : ValueQual.ValueQualNotReady;
             }
             return q1 > q2 ? q1 : q2;
         }
@@ -330,7 +331,7 @@ namespace PM1406.Components {
             ValueQual ctmQualificator = _CHOOSE_QUALIFICATOR(_csRow.ValueQual, _kRow.ValueQual);
             // An overall VALUE_FAIL is only reported and nothing is stored. A stop by the user
             // goes through the dialog instead and can still save partial rows.
-            if (ctmQualificator == ValueQual.VALUE_FAIL) {
+            if (ctmQualificator == ValueQual.ValueQualNotReady) {
                 DevExpress.XtraEditors.XtraMessageBox.Show(Properties.Resources.SampleCantBeEstimated, Properties.Resources.Warning, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
@@ -347,12 +348,12 @@ namespace PM1406.Components {
             var form = new SaveMeasureActivityResult();
             FullMeasureActivityResultData csDto = null, kdto = null;
             // Rows with VALUE_FAIL or NA are never saved.
-            if (_csRow.ValueQual != ValueQual.VALUE_FAIL && _csRow.ValueQual != ValueQual.NA) {
+            if (_csRow.ValueQual != ValueQual.ValueQualNotReady && _csRow.ValueQual != ValueQual.ValueQualNotAvaliable) {
                 csDto = FullMeasureActivityResultData.FROM_RESULT_DATA(_csRow, _data.Sample, timeElapsed);
                 MeasureActivityResultsSrtorage.MEASURE_ACTIVITY_RESULTS.Add(csDto);
             }
 
-            if (_kRow.ValueQual != ValueQual.VALUE_FAIL && _kRow.ValueQual != ValueQual.NA) {
+            if (_kRow.ValueQual != ValueQual.ValueQualNotReady && _kRow.ValueQual != ValueQual.ValueQualNotAvaliable) {
                 kdto = FullMeasureActivityResultData.FROM_RESULT_DATA(_kRow, _data.Sample, timeElapsed);
                 MeasureActivityResultsSrtorage.MEASURE_ACTIVITY_RESULTS.Add(kdto);
             }
@@ -413,7 +414,7 @@ namespace PM1406.Components {
             if(e.Column == columnValue) {
                 if (data.NotDetected) {
                     e.DisplayText = PM1406.Properties.Resources.Not_Detected;    
-                } else if (data.ValueQual == ValueQual.OVERLOAD) {
+                } else if (data.ValueQual == ValueQual.ValueQualOvl) {
                     e.DisplayText = PM1406.Properties.Resources.Overload;
                 }
             }
@@ -421,7 +422,7 @@ namespace PM1406.Components {
             if(e.Column == columnProbability) {
                 // An uncertainty is meaningless for an overload or an undetected nuclide, so it is
                 // hidden there.
-                if(data.ValueQual == ValueQual.OVERLOAD || data.NotDetected) {
+                if(data.ValueQual == ValueQual.ValueQualOvl || data.NotDetected) {
                     e.DisplayText = @"---";
                     return;
                 }

@@ -517,7 +517,7 @@ namespace PM1406.Components
                 // The previous result is cleared so that a stop before the first tick offers
                 // nothing to save.
                 _measure = null;
-                Program.DEVICE.SetState(DeviceState.RefinitionBackground, continueMeasurement.Checked);
+                Program.DEVICE.SetState(DeviceState.DeviceStateBkgMeasure, continueMeasurement.Checked);
                 worker.Enabled = true;
                 timeLine.Start();
                 startStopButton.Text = Properties.Resources.Stop;
@@ -536,7 +536,7 @@ namespace PM1406.Components
                 if (dialog.DialogResult != DialogResult.No)
                 {
                     Program.DEVICE.Stop();
-                    Program.DEVICE.SetState(DeviceState.Idle, false);
+                    Program.DEVICE.SetState(DeviceState.DeviceStateNone, false);
                     worker.Enabled = false;
                     timeLine.Stop();
                     Program.MAIN_FORM.IsOperationInProgress = false;
@@ -567,7 +567,7 @@ namespace PM1406.Components
             _SetProgress();
             // Any device process state other than Idle while this timer runs is taken as the end
             // of the measurement, and the result is collected.
-            if (Program.DEVICE.ProcessState != CurrentProcessState.Idle)
+            if (Program.DEVICE.ProcessState != CurrentProcessState.Run)
             {
                 _StopMeasure();
             }
@@ -637,13 +637,13 @@ namespace PM1406.Components
             string status;
             switch (value.Qualifier)
             {
-                case ValueQual.Normal:
+                case ValueQual.ValueQualNormal:
                     status = Properties.Resources.Normal;
                     break;
-                case ValueQual.NotReady:
+                case ValueQual.ValueQualNotReady:
                     status = Properties.Resources.Not_Ready;
                     break;
-                case ValueQual.Threshold:
+                case ValueQual.ValueQualParamsThr2:
                     status = Properties.Resources.Threshold;
                     break;
                 default:
@@ -679,7 +679,7 @@ namespace PM1406.Components
                 timeLine.SetProgress(_measure.TimeEstimated);
             }
             MeasuredValue value;
-            if (_measure != null && _measure.MeasuredValue.TryGetValue(MeasuredValueType.CsBackground, out value))
+            if (_measure != null && _measure.MeasuredValue.TryGetValue(MeasuredValueType.MeasuredValueTypeCs137, out value))
             {
                 _SetBackgroundResult(value, MeasurementType.CS);
             }
@@ -687,7 +687,7 @@ namespace PM1406.Components
             {
                 _SetBackgroundResult(null, MeasurementType.CS);
             }
-            if (_measure != null && _measure.MeasuredValue.TryGetValue(MeasuredValueType.KPrecipitationBackground, out value))
+            if (_measure != null && _measure.MeasuredValue.TryGetValue(MeasuredValueType.MeasuredValueTypeK40, out value))
             {
                 _SetBackgroundResult(value, MeasurementType.K);
             }
@@ -703,7 +703,7 @@ namespace PM1406.Components
         private void _CancelButtonClick(object sender, EventArgs e)
         {
             Program.DEVICE.Stop();
-            Program.DEVICE.SetState(DeviceState.Idle, false);
+            Program.DEVICE.SetState(DeviceState.DeviceStateNone, false);
             Program.MAIN_FORM.TryToReReturnToMainView();
         }
 

@@ -39,49 +39,49 @@ namespace PM1406.Utils
                         = new Dictionary<Pm1406DeviceLibrary.ValueQual, MeasureQualificator>() 
                         {
                                 { 
-                                        Pm1406DeviceLibrary.ValueQual.NA, 
+                                        Pm1406DeviceLibrary.ValueQual.ValueQualNotAvaliable, 
                                         new MeasureQualificator (Properties.Resources.NotAvaliable,
                                                 Properties.Settings.Default.Color_ControlText,
                                                 Properties.Resources.Unknown_bmp
                                         ) 
                                 },
                                 {
-                                        Pm1406DeviceLibrary.ValueQual.NotReady, 
+                                        Pm1406DeviceLibrary.ValueQual.ValueQualNotReady, 
                                         new MeasureQualificator (Properties.Resources.Not_Ready,
                                                 Properties.Settings.Default.Color_NotReady,
                                                 Properties.Resources.NotReady
                                         ) 
                                 },
                                 {
-                                        Pm1406DeviceLibrary.ValueQual.NA_Channel, 
+                                        Pm1406DeviceLibrary.ValueQual.ValueQualUnknown, 
                                         new MeasureQualificator (Properties.Resources.Not_Ready,
                                                 Properties.Settings.Default.Color_ControlText,
                                                 Properties.Resources.Unknown_bmp
                                         ) 
                                 },
                                 {
-                                        Pm1406DeviceLibrary.ValueQual.Overload, 
+                                        Pm1406DeviceLibrary.ValueQual.ValueQualOvl, 
                                         new MeasureQualificator (Properties.Resources.Overload,
                                                 Properties.Settings.Default.Color_Warning2,
                                                 Properties.Resources.Dirty1
                                         ) 
                                 },
                                 {
-                                        Pm1406DeviceLibrary.ValueQual.Clear, 
+                                        Pm1406DeviceLibrary.ValueQual.ValueQualNormal, 
                                         new MeasureQualificator (Properties.Resources.Clear,
                                                 Properties.Settings.Default.Color_Normal,
                                                 Properties.Resources.Normal1
                                         ) 
                                 },
                                 {
-                                        Pm1406DeviceLibrary.ValueQual.Warning1, 
+                                        Pm1406DeviceLibrary.ValueQual.ValueQualParamsThr1, 
                                         new MeasureQualificator (Properties.Resources.Dirty, 
                                                 Properties.Settings.Default.Color_Warning1, 
                                                 Properties.Resources.Dirty1
                                         ) 
                                 },
                                 {
-                                        Pm1406DeviceLibrary.ValueQual.Warning2, 
+                                        Pm1406DeviceLibrary.ValueQual.ValueQualParamsThr2, 
                                         new MeasureQualificator (Properties.Resources.Dirty, 
                                                 Properties.Settings.Default.Color_Warning2,
                                                 Properties.Resources.Dirty1

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -63,8 +64,8 @@ namespace PM1406.Utils
                 samples);
 
 
-            Serializer.SAVE(_standards, _FILE_STANDARDS);
-            Serializer.SAVE(samples, _FILE_SAMPLES);
+            Serializer.SAVE(_standards.Cast<Pm1406DeviceLibrary.Standard>().ToList(), _FILE_STANDARDS);
+            Serializer.SAVE(samples.Cast<Pm1406DeviceLibrary.Sample>().ToList(), _FILE_SAMPLES);
         }
 
         /// <summary>
@@ -76,35 +77,24 @@ namespace PM1406.Utils
             {
                 string xml = wc.DownloadString(s);
 
-                // The stream is not rewound after writing, so the reader starts at its current
-                // position.
-                var memoryStream = new MemoryStream();
-                var encoding = new UnicodeEncoding();
-                var bytes = encoding.GetBytes(xml);
-                memoryStream.Write(bytes, 0, bytes.Length);
-
-                var reader = new StreamReader(memoryStream);
+                var reader = new StringReader(xml);
                 var xmlReader = XmlReader.Create(reader,
                     new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null });
                 object obj = null;
 
-                // Compares the whole request URI with the bare resource name, so deserialization
-                // runs only when the two strings are equal; otherwise obj stays null and no paging
-                // happens.
-                if (s == Properties.Settings.Default.WebServiceDataStandards)
+                // The resource the address asks for tells standards from samples.
+                if (s.StartsWith(Properties.Settings.Default.WebServiceDataBaseUri + Properties.Settings.Default.WebServiceDataStandards + "/"))
                 {
                     var serializer = new XmlSerializer(typeof (StandardResponse));
                     obj = serializer.Deserialize(xmlReader);
                     list.AddRange(((StandardResponse) obj).Standards);
                 }
-                else if (s == Properties.Settings.Default.WebServiceDataSamples)
+                else if (s.StartsWith(Properties.Settings.Default.WebServiceDataBaseUri + Properties.Settings.Default.WebServiceDataSamples + "/"))
                 {
                     var serializer = new XmlSerializer(typeof(SampleResponse));
                     obj = serializer.Deserialize(xmlReader);
                     list.AddRange(((SampleResponse)obj).Standards);
                 }
-
-                memoryStream.Close();
 
                 if (obj == null) return;
 
