@@ -29,7 +29,8 @@ namespace PM1406.Forms
         public MainForm()
         {
             Text = "PM1406";
-            ClientSize = new System.Drawing.Size(1024, 768);
+            StartPosition = FormStartPosition.Manual;
+            Bounds = new System.Drawing.Rectangle(0, 0, 1024, 768);
             _AddCommand("Main", ViewType.MAIN);
             _AddCommand("Measure background", ViewType.MEASURE_BACKGROUND);
             _AddCommand("Check background", ViewType.CHECK_BACKGROUND);
@@ -94,7 +95,7 @@ namespace PM1406.Forms
             _loading = true;
             _configurations.Items.Clear();
             _configurations.Items.AddRange(Properties.Settings.Default.ConfigurationList.Cast<object>().ToArray());
-            _configurations.SelectedItem = _configurations.Items.Cast<string>().FirstOrDefault(name => name.Equals(Properties.Settings.Default.CurrentConfiguration, StringComparison.CurrentCultureIgnoreCase));
+            _configurations.SelectedIndex = _configurations.Items.Cast<string>().ToList().FindIndex(name => name.Equals(Properties.Settings.Default.CurrentConfiguration, StringComparison.CurrentCultureIgnoreCase));
             _loading = false;
         }
 
