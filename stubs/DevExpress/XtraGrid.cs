@@ -7,6 +7,7 @@
 // The grid is a Windows Forms DataGridView filled from the rows of DataSource: one row per data object
 // (sorted by SortInfo), one column per visible GridColumn, each cell the DisplayText left by
 // CustomColumnDisplayText, each row coloured by RowStyle. Row handles are the shown rows' indexes.
+// Export and print (DevExpress.XtraPrinting in this stand-in) read the shown texts from that table.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -107,12 +108,15 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        /// <summary>Printing is finished by the issue on export, print and reports; until then it is not available.</summary>
-        public bool IsPrintingAvailable { get { return false; } }
+        /// <summary>A grid can be printed when it has a grid view to show.</summary>
+        public bool IsPrintingAvailable { get { return _mainView is GridView; } }
 
+        /// <summary>Opens a print preview of the grid as shown (captions and cell texts, paged); returns when it is closed.</summary>
         public void ShowPrintPreview()
         {
-            throw new NotImplementedException("GridControl.ShowPrintPreview: printing is not yet part of the DevExpress stand-in.");
+            if (!IsPrintingAvailable) return;
+            var printer = new DevExpress.XtraPrinting.GridPrinter(this);
+            DevExpress.XtraPrinting.PreviewWindow.Show(printer.Document, FindForm());
         }
 
         public void BeginInit() { _initializing++; }

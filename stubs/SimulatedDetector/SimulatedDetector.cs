@@ -7,7 +7,7 @@
 // The source is a small text file named by the environment variable PM1406_SIM_SOURCE, one
 // "key = value" per line, '#' starts a comment:
 //   attached = yes        (no: the detector is unplugged)
-//   background = 1.5      (counts/s spread evenly over 0-3072 keV)
+//   background = 20       (counts/s spread evenly over 0-3072 keV)
 //   cs137 = 0             (counts/s in the Cs-137 peak)
 //   k40 = 0               (counts/s in the K-40 peak)
 // It is read again whenever the detector is asked whether it is attached and at each spectrum
@@ -40,7 +40,7 @@ namespace ExchangeLibrary
         private static readonly uint[] Counts = new uint[CHANNELS];
         private static DateTime _reset = DateTime.UtcNow, _updated = _reset;
         private static bool _attached = true;
-        private static double _background = 1.5, _cs137, _k40;
+        private static double _background = 20, _cs137, _k40;
         private static uint[] _full, _short;
 
         public static bool IsAttached()
@@ -180,7 +180,7 @@ namespace ExchangeLibrary
         private static void ReadSource()
         {
             bool attached = true;
-            double background = 1.5, cs137 = 0, k40 = 0;
+            double background = 20, cs137 = 0, k40 = 0;
             var path = Environment.GetEnvironmentVariable(SOURCE_VARIABLE);
             try
             {

@@ -152,12 +152,25 @@ namespace PM1406.Tests
         }
 
         [Fact]
-        public void BackgroundMeasurementEndsByItselfAndIsStored()
+        public void BackgroundMeasurementEndsByItselfOrIsStoppedAndStored()
         {
-            D.SpectraPath = Begin("background");
+            var spectra = Begin("background");
+            D.SpectraPath = spectra;
             MeasureBackground();
-            var spectrum = File.ReadAllLines(Assert.Single(Directory.GetFiles(Path.Combine(_f.Dir, "background-spectra"), "*.spe")));
+            var spectrum = File.ReadAllLines(Assert.Single(Directory.GetFiles(spectra, "*.spe")));
             Assert.Equal("0 1023", spectrum[Array.IndexOf(spectrum, "$DATA:") + 1]);
+            // A stricter standard needs a new background, taking several minutes; the user stops
+            // it after the first reading and keeps what was measured.
+            D.CurrentStandard = Make.Standard(10);
+            Assert.False(D.IsBkgMeasured);
+            D.SetState(DeviceState.DeviceStateBkgMeasure);
+            Make.WaitFor(() => D.Measurement != null, 120);
+            Assert.True(D.Measurement.TimeEstimated > TimeSpan.Zero);
+            D.Stop();
+            Assert.False(D.IsBkgMeasured);
+            D.StoreBackground();
+            Assert.True(D.IsBkgMeasured);
+            Make.WaitFor(() => Directory.GetFiles(spectra, "*.spe").Length == 2, 10);
         }
 
         [Fact]
