@@ -8,7 +8,7 @@ namespace PM1406.Utils
     /// </summary>
     [XmlRoot("response")]
     [System.Serializable]
-    class Response
+    public class Response
     {
         /// <summary>
         /// Paging data shared by both response kinds; FETCH reads only Next.
@@ -21,8 +21,9 @@ namespace PM1406.Utils
     /// deserialized class for root element wich is not meta
     ///request standards
     /// </summary>
+    [XmlRoot("response")]
     [System.Serializable]
-    class StandardResponse : Response
+    public class StandardResponse : Response
     {
         /// <summary>
         /// Maps the "objects" element holding repeated "object" entries onto Standard items.
@@ -36,8 +37,9 @@ namespace PM1406.Utils
     /// deserialized class for root element wich is not meta
     ///request samples
     /// </summary>
+    [XmlRoot("response")]
     [System.Serializable]
-    class SampleResponse : Response
+    public class SampleResponse : Response
     {
         /// <summary>
         /// Same "objects"/"object" layout as StandardResponse, but the items are samples.
@@ -51,7 +53,7 @@ namespace PM1406.Utils
     /// Previous, TotalCount, Limit and Offset are deserialized but unused here.
     /// </summary>
     [System.Serializable]
-    class Meta
+    public class Meta
     {
         [XmlElement("next")]
         public string Next;
