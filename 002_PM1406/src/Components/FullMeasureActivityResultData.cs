@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Linq;
 using Pm1406DeviceLibrary;
-using PM1406.Utils;
 
 namespace PM1406.Components
 {
@@ -38,7 +37,7 @@ namespace PM1406.Components
                 TimeElapsedString = elapsed.ToString(@"hh\:mm\:ss"),
                 Name = row.Name,
                 Sample = sample.Title,
-                Conclusion = MeasureQualificator.QUALIFICATORS[row.ValueQual].Title,
+                Conclusion = row.Conclusion,
                 Value = row.Value,
                 Probability = row.Probability,
                 Threshold = row.Threshold,

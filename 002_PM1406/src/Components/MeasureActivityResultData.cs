@@ -1,4 +1,5 @@
 using Pm1406DeviceLibrary;
+using PM1406.Utils;
 
 namespace PM1406.Components
 {
@@ -11,7 +12,7 @@ namespace PM1406.Components
         public double Value { get; set; }
         public double Probability { get; set; }
         public double Threshold { get; set; }
-        public string Conclusion { get; set; }
+        public string Conclusion { get { return MeasureQualificator.QUALIFICATORS[ValueQual].Title; } }
         public ValueQual ValueQual { get; set; }
         public bool IsMeasured { get; set; }
         public bool NotDetected { get; set; }
