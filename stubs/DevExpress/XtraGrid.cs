@@ -54,6 +54,7 @@ namespace DevExpress.XtraGrid
         internal readonly DataGridView Table = new DataGridView();
         private readonly Label _caption = new Label { Dock = DockStyle.Top, Visible = false, Height = 22, TextAlign = ContentAlignment.MiddleCenter };
         private object _dataSource;
+        private string _dataMember;
         private BaseView _mainView;
         private int _initializing;
 
@@ -93,7 +94,29 @@ namespace DevExpress.XtraGrid
                 _dataSource = value;
                 var list = value as IBindingList;
                 if (list != null) list.ListChanged += OnListChanged;
+                var bindingSource = value as BindingSource;
+                if (bindingSource != null) bindingSource.CurrentChanged += (sender, e) => RefreshData();
                 RefreshData();
+            }
+        }
+
+        /// <summary>A list property of the data source's current item; the grid then shows that list.</summary>
+        public string DataMember
+        {
+            get { return _dataMember; }
+            set { _dataMember = value; RefreshData(); }
+        }
+
+        internal object RowsSource
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(_dataMember)) return _dataSource;
+                var bindingSource = _dataSource as BindingSource;
+                var rows = DataAccess.Rows(_dataSource);
+                var position = bindingSource != null ? bindingSource.Position : 0;
+                var current = position >= 0 && position < rows.Count ? rows[position] : null;
+                return DataAccess.Value(current, _dataMember);
             }
         }
 
@@ -402,7 +425,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var columns = Columns.Where(c => c.Visible).ToList();
             int current = table.CurrentCell != null ? table.CurrentCell.RowIndex : -1;
             int first = table.Rows.Count > 0 ? table.FirstDisplayedScrollingRowIndex : -1;
-            Rows = Sort(DataAccess.Rows(grid.DataSource));
+            Rows = Sort(DataAccess.Rows(grid.RowsSource));
 
             table.Rows.Clear();
             table.Columns.Clear();

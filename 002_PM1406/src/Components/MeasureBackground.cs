@@ -536,7 +536,6 @@ namespace PM1406.Components
                 if (dialog.DialogResult != DialogResult.No)
                 {
                     Program.DEVICE.Stop();
-                    Program.DEVICE.SetState(DeviceState.DeviceStateNone, false);
                     worker.Enabled = false;
                     timeLine.Stop();
                     Program.MAIN_FORM.IsOperationInProgress = false;
@@ -547,6 +546,8 @@ namespace PM1406.Components
                         _CollectResult(_measure);
                         Program.DEVICE.StoreBackground();
                     }
+                    // Idling the device clears its measurement, so the background is stored first.
+                    Program.DEVICE.SetState(DeviceState.DeviceStateNone, false);
                     // This resets both status rows and the row colour, so the next run starts from
                     // "not available" and shows "---" instead of the previous values.
                     _csRow.IsMeasured = _kRow.IsMeasured = false;
