@@ -186,7 +186,11 @@ namespace ExchangeLibrary
             {
                 if (!string.IsNullOrEmpty(path) && File.Exists(path))
                 {
-                    foreach (var line in File.ReadAllLines(path))
+                    // Shared, so a test or a person can rewrite the file while it is being read.
+                    string[] lines;
+                    using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
+                        lines = reader.ReadToEnd().Split('\n');
+                    foreach (var line in lines)
                     {
                         var text = line.Split('#')[0].Split('=');
                         if (text.Length != 2) continue;

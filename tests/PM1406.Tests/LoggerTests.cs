@@ -9,7 +9,9 @@ namespace PM1406.Tests
     {
         private static string Read(string path)
         {
-            try { return File.ReadAllText(path); } catch (IOException) { return ""; }
+            // Shared, so the logger can still open the file while the test reads it.
+            try { using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) return reader.ReadToEnd(); }
+            catch (IOException) { return ""; }
         }
 
         [Fact]
