@@ -87,14 +87,14 @@ namespace PM1406.Tests
             using (var stream = File.OpenRead(file)) book = new HSSFWorkbook(stream);
             var sheet = book.GetSheetAt(0);
             var header = sheet.GetRow(0).Cells.Select(c => c.StringCellValue).ToList();
-            Assert.Equal(new[] { "Date", "Time", "Nuclide", "Sample", "Conclusion", "Activity, Bq/kg", "Error, %" }, header.Take(7));
+            Assert.Equal(new[] { "Date", "Time", "Nuclide", "Sample", "Conclusion", "Activity, Bq/kg", "Error, Bq/kg" }, header.Take(7));
             Assert.DoesNotContain("Report", header);
             Assert.Equal(2, sheet.LastRowNum);
             Func<int, string, string> cell = (row, caption) => sheet.GetRow(row).GetCell(header.IndexOf(caption)).StringCellValue;
             // Newest first, as the grid sorts; texts as the grid shows them.
             Assert.Equal(new DateTime(2024, 5, 2, 10, 0, 0).ToString("g", CultureInfo.CurrentCulture), cell(1, "Date"));
             Assert.Equal(PM1406.Properties.Resources.Not_Detected, cell(1, "Activity, Bq/kg"));
-            Assert.Equal("---", cell(1, "Error, %"));
+            Assert.Equal("---", cell(1, "Error, Bq/kg"));
             Assert.Equal(string.Format(CultureInfo.CurrentCulture, "{0:n0}", 1234.4), cell(2, "Activity, Bq/kg"));
             Assert.Equal("Cs-137", cell(2, "Nuclide"));
             Assert.Equal("Milk", cell(2, "Sample"));
