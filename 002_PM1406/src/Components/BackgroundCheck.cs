@@ -155,7 +155,7 @@ namespace PM1406.Components {
       }
       string text;
       bool isError = false;
-			// Only LowLimit and HighLimit count as out of range. Any qualifier not listed leaves
+			// Only ValueQualParamsThr1 and ValueQualParamsThr2 count as out of range. Any qualifier not listed leaves
 			// an empty status, which the row styling shows in the plain text colour.
 			switch (value.Qualifier) {
 				case ValueQual.ValueQualNormal:

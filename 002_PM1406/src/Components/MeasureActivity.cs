@@ -174,7 +174,7 @@ namespace PM1406.Components {
                 conclusion.Appearance.BackColor = System.Drawing.Color.Transparent;
             } else {
                 // The dialog is told whether at least one row holds a usable value, meaning
-                // neither VALUE_FAIL nor NA. Yes stops and saves, No keeps the run going, and any
+                // neither ValueQualNotReady nor ValueQualNotAvaliable. Yes stops and saves, No keeps the run going, and any
                 // other result stops without saving.
                 var s = new StoppingMeasure(_csRow.ValueQual != ValueQual.ValueQualNotReady && _csRow.ValueQual != ValueQual.ValueQualNotAvaliable ||
                                             _kRow.ValueQual != ValueQual.ValueQualNotReady && _kRow.ValueQual != ValueQual.ValueQualNotAvaliable);
@@ -231,7 +231,7 @@ namespace PM1406.Components {
                 }
             }
 
-            // CS_READY is the normal end of a run. The drift check above can end it earlier.
+            // Stop is the normal end of a run. The drift check above can end it earlier.
             if (Program.DEVICE.ProcessState == CurrentProcessState.Stop) {
                 _MeasureEnded();
             }
@@ -272,7 +272,7 @@ namespace PM1406.Components {
             MeasureQualificator qual = MeasureQualificator.QUALIFICATORS[ctmQualificator];
             conclusion.Text = qual.Title;
             pictureOverlay.Image = qual.Image;
-            // A usable verdict is shown as white text on the verdict colour. FAIL and NA keep a
+            // A usable verdict is shown as white text on the verdict colour. ValueQualNotReady and ValueQualNotAvaliable keep a
             // transparent background with coloured text, so they do not look like a result.
             if (ctmQualificator != ValueQual.ValueQualNotReady && ctmQualificator != ValueQual.ValueQualNotAvaliable) {
                 conclusion.Appearance.ForeColor = System.Drawing.Color.White;
@@ -294,11 +294,11 @@ namespace PM1406.Components {
         }
 
         /// <summary>
-        /// Merges two qualifiers and depends on the declared order of ValueQual. NA counts as
-        /// absent, so the other value wins. If either value is at or below VALUE_OVERLIMIT, the
-        /// result is VALUE_OK only when both are VALUE_OK, and VALUE_FAIL otherwise. Above that
-        /// band the larger value wins. For example, VALUE_OK with NA gives VALUE_OK, while VALUE_OK
-        /// with any other low-band value gives VALUE_FAIL.
+        /// Merges two qualifiers and depends on the declared order of ValueQual. ValueQualNotAvaliable counts as
+        /// absent, so the other value wins. If either value is at or below ValueQualNotReady, the
+        /// result is ValueQualNormal only when both are ValueQualNormal, and ValueQualNotReady otherwise. Above that
+        /// band the larger value wins. For example, ValueQualNormal with ValueQualNotAvaliable gives ValueQualNormal, while ValueQualNormal
+        /// with any other low-band value gives ValueQualNotReady.
         /// </summary>
         private static ValueQual _CHOOSE_QUALIFICATOR(ValueQual q1, ValueQual q2) {
             if (q1 == ValueQual.ValueQualNotAvaliable) {
@@ -329,7 +329,7 @@ namespace PM1406.Components {
             // VYHODNOTENIE QUALIFIKATOROV
 
             ValueQual ctmQualificator = _CHOOSE_QUALIFICATOR(_csRow.ValueQual, _kRow.ValueQual);
-            // An overall VALUE_FAIL is only reported and nothing is stored. A stop by the user
+            // An overall ValueQualNotReady is only reported and nothing is stored. A stop by the user
             // goes through the dialog instead and can still save partial rows.
             if (ctmQualificator == ValueQual.ValueQualNotReady) {
                 DevExpress.XtraEditors.XtraMessageBox.Show(Properties.Resources.SampleCantBeEstimated, Properties.Resources.Warning, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -347,7 +347,7 @@ namespace PM1406.Components {
         private void _SaveMeasureResult(TimeSpan timeElapsed) {
             var form = new SaveMeasureActivityResult();
             FullMeasureActivityResultData csDto = null, kdto = null;
-            // Rows with VALUE_FAIL or NA are never saved.
+            // Rows with ValueQualNotReady or ValueQualNotAvaliable are never saved.
             if (_csRow.ValueQual != ValueQual.ValueQualNotReady && _csRow.ValueQual != ValueQual.ValueQualNotAvaliable) {
                 csDto = FullMeasureActivityResultData.FROM_RESULT_DATA(_csRow, _data.Sample, timeElapsed);
                 MeasureActivityResultsSrtorage.MEASURE_ACTIVITY_RESULTS.Add(csDto);

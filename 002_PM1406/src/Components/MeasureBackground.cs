@@ -566,7 +566,7 @@ namespace PM1406.Components
             // a run. _CollectResult and _SetProgress both allow for that.
             _measure = Program.DEVICE.Measurement;
             _SetProgress();
-            // Any device process state other than Idle while this timer runs is taken as the end
+            // Any device process state other than Run while this timer runs is taken as the end
             // of the measurement, and the result is collected.
             if (Program.DEVICE.ProcessState != CurrentProcessState.Run)
             {

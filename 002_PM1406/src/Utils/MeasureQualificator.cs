@@ -32,7 +32,7 @@ namespace PM1406.Utils
                 /// <summary>
                 /// Looked up by ValueQual key; a state missing from this map makes the indexer
                 /// throw KeyNotFoundException, so any new ValueQual member needs an entry here.
-                /// NA_Channel reuses the Not_Ready title but with the NA colour and icon, and
+                /// ValueQualUnknown reuses the Not_Ready title but with the ValueQualNotAvaliable colour and icon, and
                 /// Overload shares the Dirty1 icon with both Warning entries.
                 /// </summary>
                 public static readonly Dictionary <Pm1406DeviceLibrary.ValueQual, MeasureQualificator> QUALIFICATORS
