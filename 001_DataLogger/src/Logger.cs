@@ -33,9 +33,11 @@ namespace DataLogger {
                 lock (_dataLock) {
                     if (_listOfData.Count == 0) return;
                 }
-                CheckFileSize();
                 StreamWriter sw = null;
                 try {
+                    // Inside the try, so a rotation that fails is handled like any other I/O
+                    // failure instead of ending the process.
+                    CheckFileSize();
                     // Opened per drain in append mode with UTF-16 so each batch adds to the
                     // current log; the rotation just before may have moved the old file away,
                     // giving a fresh one.
