@@ -57,7 +57,7 @@ namespace Pm1406Library
         public uint ToChannel(double energy, uint nMax)
         {
             // Example: A=0, B=3, energy 300, nMax 128 gives 100 / 8 = channel 12.
-            var nChannel = (uint)(Math.Abs(dCoeffB) < 0.000001 ? 0.0 : (energy - dCoeffA)/dCoeffB / (1024.0 / nMax));
+            var nChannel = Math.Abs(dCoeffB) < 0.000001 ? 0.0 : (energy - dCoeffA)/dCoeffB / (1024.0 / nMax);
             if (nChannel < 0)
             {
                 nChannel = 0;
@@ -66,7 +66,7 @@ namespace Pm1406Library
             {
                 nChannel = nMax - 1;
             }
-            return nChannel;
+            return (uint)nChannel;
         }
     }
 }

@@ -10,9 +10,9 @@ using ExchangeLibrary;
 namespace Pm1406Library
 {
     /// <summary>
-    /// Talks to one detector over a shared channel; every public call except ReadSerialNumber,
-    /// ReadSensivity, GetConnectedDeviceList and WriteSpectrumToFile takes the static lock, so all
-    /// instances share it.
+    /// Talks to one detector over a shared channel; every public call except
+    /// GetConnectedDeviceList and WriteSpectrumToFile takes the static lock, so all instances
+    /// share it.
     /// </summary>
     public class Pm1406Lib
     {
@@ -45,8 +45,8 @@ namespace Pm1406Library
 
         private readonly ExchangeChannel _exchange;
         /// <summary>
-        /// Cached after the first successful search and never reset, so a device swap on the same
-        /// channel keeps the old address.
+        /// Cached after the first successful search and reset only by GetConnectedDeviceList, so a
+        /// device swap on the same channel keeps the old address.
         /// </summary>
         private byte _address;
 
@@ -474,14 +474,17 @@ namespace Pm1406Library
 
         public string ReadSerialNumber()
         {
-            if (!FindDetectorAddress())
+            lock (_lock)
             {
-                throw new Exception();
+                if (!FindDetectorAddress())
+                {
+                    throw new Exception();
+                }
+                byte[] bufferIn = ReadDataBlock(0xE000, 50);
+                // The serial number is the first 4 bytes as a little-endian signed int; the rest of
+                // the 50-byte block is unused here.
+                return BitConverter.ToInt32(bufferIn, 0).ToString(CultureInfo.InvariantCulture);
             }
-            byte[] bufferIn = ReadDataBlock(0xE000, 50);
-            // The serial number is the first 4 bytes as a little-endian signed int; the rest of
-            // the 50-byte block is unused here.
-            return BitConverter.ToInt32(bufferIn, 0).ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -521,6 +524,8 @@ namespace Pm1406Library
                 {
                     try
                     {
+                        // Each device answers at its own address, so it is searched anew.
+                        _address = NO_ADDRESS;
                         homoTypeList[i] = ReadSerialNumber();   // detected device
                     }
                     finally
@@ -558,19 +563,22 @@ namespace Pm1406Library
 
         public double ReadSensivity(int param)
         {
-            if (!FindDetectorAddress())
+            lock (_lock)
             {
-                throw new Exception();
+                if (!FindDetectorAddress())
+                {
+                    throw new Exception();
+                }
+                byte[] bufferIn = ReadDataBlock(0xE000, 32);
+                // The doubles start at byte 8, so within the 32-byte block only param 0 through 2 fit.
+                var dSensivity = BitConverter.ToDouble(bufferIn, 8 + param * 8);
+                // Unreadable or implausible values fall back to a sensitivity of 1.0.
+                if (Double.IsNaN(dSensivity) || Double.IsInfinity(dSensivity) || dSensivity < 1e-6 || dSensivity > 1e6)
+                {
+                    return 1.0;
+                }
+                return dSensivity;
             }
-            byte[] bufferIn = ReadDataBlock(0xE000, 32);
-            // The doubles start at byte 8, so within the 32-byte block only param 0 through 2 fit.
-            var dSensivity = BitConverter.ToDouble(bufferIn, 8 + param * 8);
-            // Unreadable or implausible values fall back to a sensitivity of 1.0.
-            if (Double.IsNaN(dSensivity) || Double.IsInfinity(dSensivity) || dSensivity < 1e-6 || dSensivity > 1e6)
-            {
-                return 1.0;
-            }
-            return dSensivity;
         }
 
         #endregion public

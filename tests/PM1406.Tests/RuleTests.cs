@@ -91,6 +91,7 @@ namespace PM1406.Tests
             Assert.Equal(217u, point.ToChannel(661.7, 1024));
             Assert.Equal(27u, point.ToChannel(661.7, 128));
             Assert.Equal(1023u, point.ToChannel(5000, 1024));
+            Assert.Equal(0u, point.ToChannel(5, 1024)); // below the offset of 10 keV
             Assert.Equal(0u, new EnergyCalibrationPoint(0, 0, 0, 0, 0).ToChannel(661.7, 1024));
         }
     }
