@@ -379,10 +379,9 @@ namespace Pm1406DeviceLibrary
         {
             if (String.IsNullOrEmpty(path))
                 return;
-            // The file name has a resolution of one second and uses a 12-hour clock, so two saves
-            // within the same second, or twelve hours apart, write the same name and the later
-            // file replaces the earlier.
-            string filename = DateTime.Now.ToString("dd_MM_yy_hh_mm_ss") + ".spe";
+            // The file name has a resolution of one second, so two saves within the same second
+            // write the same name and the later file replaces the earlier.
+            string filename = DateTime.Now.ToString("dd_MM_yy_HH_mm_ss") + ".spe";
             StreamWriter file = StreamWriter.Null;
             try
             {

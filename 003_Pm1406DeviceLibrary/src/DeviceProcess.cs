@@ -78,8 +78,11 @@ namespace Pm1406DeviceLibrary
         {
             try
             {
-                _thrProcessThread = null;
+                // A process still running is stopped, so only one thread works the hardware.
+                Stop();
                 _bCreated = false;
+                // Removed first, so a handler is called once however many processes it built.
+                EventDevice -= process;
                 EventDevice += process;
                 Hardware = hardware;
                 hardware.ClearStatistics();

@@ -52,8 +52,8 @@ namespace Pm1406DeviceLibrary
 
                 for (;;)
                 {
-                    // Up to three tries to read and scale a spectrum; any failure inside a try is
-                    // swallowed and the next try waits again.
+                    // Up to three tries to read and scale a spectrum; any failure inside a try but
+                    // an interruption is swallowed and the next try waits again.
                     for (int i = 0; i < 3; i++)
                     {
                         try
@@ -69,6 +69,7 @@ namespace Pm1406DeviceLibrary
                             spectrum.Scale(poly.nScale1, poly.nScale2);
                             break;
                         }
+                        catch (ThreadInterruptedException) { throw; }
                         catch
                         {
                             spectrum = null;

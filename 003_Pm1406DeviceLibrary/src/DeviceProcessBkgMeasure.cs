@@ -51,6 +51,7 @@ namespace Pm1406DeviceLibrary
                             spectrum.Scale(calibr.nScale1, calibr.nScale2);
                             break;
                         }
+                        catch (ThreadInterruptedException) { throw; }
                         catch { spectrum = null; }
                     }
                     if (spectrum == null) throw new Exception();

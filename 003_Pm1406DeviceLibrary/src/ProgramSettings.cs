@@ -87,26 +87,29 @@ namespace Pm1406DeviceLibrary
 
         private MySettings Load()
         {
+            XmlReader reader = null;
             try
             {
                 // DTD processing is prohibited and no resolver is set, so the file cannot pull in
                 // external entities.
-                XmlReader reader = new XmlTextReader(Path.Combine(_path, _file))
+                reader = new XmlTextReader(Path.Combine(_path, _file))
                 {
                     DtdProcessing = DtdProcessing.Prohibit,
                     XmlResolver = null
                 };
                 var xmlSerializer = new XmlSerializer(typeof (MySettings));
                 var settings = (MySettings) xmlSerializer.Deserialize(reader);
-                reader.Close();
                 return settings;
             }
             catch (Exception)
             {
                 // Any failure, including a missing file, bad XML or a type mismatch, silently
-                // gives defaults, and the reader is then not closed. A later Save overwrites the
-                // unreadable file with those defaults.
+                // gives defaults. A later Save overwrites the unreadable file with those defaults.
                 return new MySettings();
+            }
+            finally
+            {
+                if (reader != null) reader.Close();
             }
         }
 

@@ -589,6 +589,7 @@ namespace Pm1406DeviceLibrary
                 {
                     stream.Close();
                 }
+                throw;
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Pm1406DeviceLibrary;
 using Xunit;
@@ -171,6 +172,11 @@ namespace PM1406.Tests
             D.StoreBackground();
             Assert.True(D.IsBkgMeasured);
             Make.WaitFor(() => Directory.GetFiles(spectra, "*.spe").Length == 2, 10);
+            // Interrupted while it waits for its next reading, the measurement ends as stopped.
+            D.SetState(DeviceState.DeviceStateBkgMeasure);
+            Thread.Sleep(2000);
+            ((Thread)typeof(ADeviceProcess).GetField("_thrProcessThread", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Interrupt();
+            Make.WaitFor(() => D.ProcessState == CurrentProcessState.Stop, 10);
         }
 
         [Fact]
@@ -218,6 +224,10 @@ namespace PM1406.Tests
             var value = D.Measurement.MeasuredValue[MeasuredValueType.MeasuredValueTypeCs137];
             Assert.True(value.Value > 0);
             Assert.InRange(value.Probability, 0.01, 1);
+            // Started again, the device still hears each of the process's events once.
+            D.SetState(DeviceState.DeviceStateDoseRateMeasurement);
+            var handlers = (Delegate)typeof(ADeviceProcess).GetField("_deviceEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Assert.Single(handlers.GetInvocationList(), h => h.Target == D);
             D.Stop();
             Assert.Equal(CurrentProcessState.Stop, D.ProcessState);
         }
@@ -239,6 +249,7 @@ namespace PM1406.Tests
             Assert.Equal("$ENER_FIT:", lines[data + 1026]);
             var fit = lines[data + 1027].Split(' ').Select(s => double.Parse(s, CultureInfo.CurrentCulture)).ToArray();
             Assert.Equal(new[] { 0.0, 3.0, 0.0 }, fit);
+            Assert.ThrowsAny<IOException>(() => D.SaveSpectrumToFile(Path.Combine(_f.Dir, "missing", "saved.spe")));
         }
     }
 }
