@@ -72,9 +72,9 @@ namespace PM1406
         {
             get
             {
-                // When no loaded standard carries the stored Id, this returns null. Callers such
-                // as SET_CONFIGURATION pass that value straight on.
-                return STANDARDS.FirstOrDefault(standard => standard.Id == Properties.Settings.Default.CurrentStandard);
+                // When no loaded standard carries the stored Id (a first start, or a standard
+                // file removed), the first loaded standard stands in.
+                return STANDARDS.FirstOrDefault(standard => standard.Id == Properties.Settings.Default.CurrentStandard) ?? STANDARDS.FirstOrDefault();
             }
         }
 
@@ -227,7 +227,7 @@ namespace PM1406
             var standards = xmlFiles
                 .Select(std => new { std, xmlSerializer = new XmlSerializer(typeof(Standard)) })
                 .Select(e => new { e, reader = new IOStreamReader(e.std) })
-                .Select(e => (Standard)e.e.xmlSerializer.Deserialize(e.reader));
+                .Select(e => { using (e.reader) return (Standard)e.e.xmlSerializer.Deserialize(e.reader); });
             // The query is lazy; files are opened and deserialized only as this loop enumerates
             // them.
             foreach (var standard in standards)
@@ -262,7 +262,7 @@ namespace PM1406
             // CURRENT_STANDARD is looked up by the stored standard Id, not by configuration.
             // Re-applying it pushes the standard to the device again under the new settings key
             // and raises the background prompt if needed. If no loaded standard has that Id, the
-            // property yields null.
+            // property yields the first loaded standard.
             SET_STANDARD(CURRENT_STANDARD);
         }
 
@@ -276,7 +276,7 @@ namespace PM1406
             Properties.Settings.Default.Save();
 
             // This reads back through CURRENT_STANDARD rather than using the argument. If the Id
-            // matches no loaded standard, the device gets null even though the setting was saved.
+            // matches no loaded standard, the device gets the first loaded standard.
             DEVICE.CurrentStandard = CURRENT_STANDARD;
             // SET_STANDARD can run before the main form exists; the view is reset only once it
             // does.
@@ -319,8 +319,9 @@ namespace PM1406
             foreach (var xml in xmlFiles)
             {
                 var xmlSerializer = new XmlSerializer(typeof(Sample));
-                var reader = new IOStreamReader(xml);
-                var sample = (Sample)xmlSerializer.Deserialize(reader);
+                Sample sample;
+                using (var reader = new IOStreamReader(xml))
+                    sample = (Sample)xmlSerializer.Deserialize(reader);
 
                 foreach (var standard in STANDARDS)
                     foreach (var activityGroup in standard.ActivityGroups.Where(ag => ag.Id == sample.ActivityGroup.Id ))

@@ -55,24 +55,35 @@ namespace PM1406.Tests
                 using (var view = new MainView())
                 {
                     view.SetParam(null);
-                    Field<OpenFileDialog>(view, "exportFileDialog").FileName = file;
-                    // The export link asks for the file in a dialog: accept the name given above (or, should the
-                    // button not be found within 30 s, cancel, and the file is missing).
+                    // The export link asks for the file in a dialog: accept the name given (or, should the button
+                    // not be found within 30 s, cancel, and the file is missing); an error shown is acknowledged.
                     var accept = new Timer { Interval = 200 };
                     int ticks = 0;
+                    string error = null;
                     accept.Tick += (s, e) =>
                     {
-                        var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text == "Export");
+                        var box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text == PM1406.Properties.Resources.Error);
+                        var dialog = box ?? Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text == "Export");
                         var buttons = dialog == null ? new List<Button>() : All(dialog).OfType<Button>().ToList();
-                        var open = buttons.FirstOrDefault(b => b.Text.Replace("&", "") == (++ticks < 150 ? "Open" : "Cancel"));
+                        var open = buttons.FirstOrDefault(b => b.Text.Replace("&", "") == (box != null ? "OK" : ++ticks < 150 ? "Open" : "Cancel"));
                         if (open == null) return;
-                        accept.Stop();
+                        if (box != null) error = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
                         open.PerformClick();
                     };
                     accept.Start();
-                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(Field<Control>(view, "exportDataBtn"), new object[] { EventArgs.Empty });
+                    Action<string> export = name =>
+                    {
+                        Field<OpenFileDialog>(view, "exportFileDialog").FileName = name;
+                        ticks = 0;
+                        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(Field<Control>(view, "exportDataBtn"), new object[] { EventArgs.Empty });
+                    };
+                    export(file);
+                    // A file name the file system refuses is reported, and the link column is shown again.
+                    export(Path.Combine(_detector.Dir, new string('r', 300) + ".xls"));
                     accept.Dispose();
+                    Assert.NotNull(error);
+                    Assert.True(Field<DevExpress.XtraGrid.Columns.GridColumn>(view, "reportColumn").Visible);
                 }
             }
             finally

@@ -144,13 +144,15 @@ namespace PM1406.Tests
         public void SelectingAConfigurationAppliesItToTheDetector()
         {
             var other = F.Config("other");
-            F.Ui(() => { Settings.Default.ConfigurationList.Add(other); Window.LoadConfigurations(); });
+            // The stored standard is no longer there: the first loaded one stands in.
+            F.Ui(() => { Settings.Default.ConfigurationList.Add(other); Settings.Default.CurrentStandard = 99; Window.LoadConfigurations(); });
             var asked = F.Do(() => Selector("_configurations").SelectedItem = other, DialogResult.OK);
             Assert.Equal(R.YouHaveToMeasureBackgroundFirst, asked[0].Text);
             F.Ui(() => Settings.Default.Reload());
             Assert.Equal(other, Settings.Default.CurrentConfiguration);
             Assert.Equal(other, D.SettingsStringKey);
             Assert.Equal(1, D.CurrentStandard.Id);
+            Assert.Equal(1, Settings.Default.CurrentStandard);
             Assert.False(D.IsBkgMeasured);
             F.Ui(() => Assert.IsType<MeasureBackground>(F.View));
             F.DoAnswering(() => Selector("_configurations").SelectedItem = F.Main, DialogResult.OK);
@@ -172,6 +174,9 @@ namespace PM1406.Tests
                     Get<TextEdit>(view, "newConfigName").Text = name;
                     Press(view, "newButton");
                 }
+                list.SelectedIndex = -1;
+                Press(view, "removeButton"); // nothing selected: nothing removed
+                Assert.Equal(3, list.ItemCount);
                 list.SelectedIndex = 1;
                 Press(view, "removeButton");
                 Press(view, "saveButton");
@@ -349,6 +354,7 @@ namespace PM1406.Tests
                 var tree = F.Ui(() =>
                 {
                     Window.SetView(ViewType.BROWSE_SAMPLE, null);
+                    ((IView)F.View).SetParam(null); // shown again, the tree lists each entry once
                     return All(F.View).OfType<TreeView>().Single();
                 });
                 F.Ui(() =>
@@ -426,7 +432,17 @@ namespace PM1406.Tests
                 Assert.Equal(15, Get<SpinEdit>(view, "measurementTimeMinutes").Value);
                 Assert.True(Get<CheckEdit>(view, "isVerificationMode").Checked);
                 Assert.True(Get<CheckEdit>(view, "showNotDetected").Checked);
+                Get<DevExpress.XtraTab.XtraTabControl>(view, "xtraTabControl1").SelectedTabPage = Get<DevExpress.XtraTab.XtraTabPage>(view, "viewTab");
+                Get<OpenFileDialog>(view, "selectSampleImage").FileName = Path.Combine(F.Dir, "source.txt");
             });
+            // A picture file that is no image is refused with a message and the setting kept.
+            F.Ui(() => Window.BeginInvoke((Action)(() => Press(F.View, "changeUnknownSampleImageButton"))));
+            var files = F.WaitDialog(10);
+            F.Ui(() => All(files.Form).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick());
+            var refused = F.WaitDialog(10);
+            F.Answer(refused, DialogResult.OK);
+            Assert.Equal(R.Error, refused.Caption);
+            Assert.Equal("", Settings.Default.UnknownSampleImage);
         }
 
         // The rules.
@@ -514,7 +530,15 @@ namespace PM1406.Tests
                 {
                     Window.SetView(ViewType.MEASURE_BACKGROUND, null);
                     Assert.Equal(last, Rows(Get<GridView>(F.View, "resGridView")).Cast<MeasureBackgroundResultDataRow>().Select(r => r.EstimatedTime).OrderBy(t => t));
+                    Get<OpenFileDialog>(F.View, "exportFileDialog").FileName = Path.Combine(F.Dir, new string('h', 300) + ".xls");
                 });
+                // Its export under a file name the file system refuses is reported.
+                F.Ui(() => Window.BeginInvoke((Action)(() => Call(F.View, "_ExportDataBtnClick", null, EventArgs.Empty))));
+                var files = F.WaitDialog(10);
+                F.Ui(() => All(files.Form).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick());
+                var refused = F.WaitDialog(10);
+                F.Answer(refused, DialogResult.OK);
+                Assert.Equal(R.Error, refused.Caption);
             }
             finally
             {

@@ -39,6 +39,7 @@ namespace PM1406.Components
 		{
 			// Group IDs already added, so a sample is kept only when its group is listed too.
 			List<String> ids = new List<string>();
+			sampleBindingObjectBindingSource.Clear();
 			
 			// Activity groups of the current standard go in first as root nodes, each with ID "AG"
 			// plus the group id.

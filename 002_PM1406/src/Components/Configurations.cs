@@ -15,10 +15,11 @@ namespace PM1406.Components
         }
 
         /// <summary>
-        /// Fills the list from saved settings; call once, since calling again appends duplicates.
+        /// Fills the list from saved settings.
         /// </summary>
         public void SetParam(object obj)
         {
+            configList.Items.Clear();
             configList.Items.AddRange(
                     Properties.Settings.Default.ConfigurationList.Cast<string>().Cast<object>().ToArray());
 
@@ -42,8 +43,9 @@ namespace PM1406.Components
 
         private void _RemoveButtonClick(object sender, EventArgs e)
         {
-            // Keeps at least one configuration, so the save step can always use item 0.
-            if (configList.ItemCount == 1) return;
+            // Keeps at least one configuration, so the save step can always use item 0; with no
+            // entry selected there is nothing to remove.
+            if (configList.ItemCount == 1 || configList.SelectedIndex < 0) return;
             configList.Items.RemoveAt(configList.SelectedIndex);
         }
 

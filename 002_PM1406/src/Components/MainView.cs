@@ -256,7 +256,14 @@ namespace PM1406.Components
       var printer = new ComponentPrinter(grid);
       // Text mode writes cells as their display text, so "Not detected", "Overload" and "---"
       // reach the spreadsheet as shown.
-      printer.Export(ExportTarget.Xls, exportFileDialog.FileName, new XlsExportOptions { TextExportMode = TextExportMode.Text });
+      try
+      {
+        printer.Export(ExportTarget.Xls, exportFileDialog.FileName, new XlsExportOptions { TextExportMode = TextExportMode.Text });
+      }
+      catch (Exception exception)
+      {
+        XtraMessageBox.Show(exception.Message, Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+      }
       reportColumn.Visible = true;
     }
 

@@ -370,6 +370,7 @@ namespace PM1406.Components {
             }
 
             MeasureActivityResultsSrtorage.SAVE();
+            form.Dispose();
         }
 
         private void _SetProgress(MeasurementResult measure) {
@@ -455,12 +456,12 @@ namespace PM1406.Components {
 
         private void _ActivityThresholdCsLabelCheckedChanged(object sender, EventArgs e) {
             activityThresholdCs.Enabled = activityThresholdCsLabel.Checked;
-            setThButton.Enabled = activityThresholdCsLabel.Checked || activityThresholdKLabel.Checked;
+            setThButton.Enabled = startStopButton.Enabled = activityThresholdCsLabel.Checked || activityThresholdKLabel.Checked;
         }
 
         private void _ActivityThresholdKLabelCheckedChanged(object sender, EventArgs e) {
             activityThresholdK.Enabled = activityThresholdKLabel.Checked;
-            startStopButton.Enabled = activityThresholdCsLabel.Checked || activityThresholdKLabel.Checked;
+            setThButton.Enabled = startStopButton.Enabled = activityThresholdCsLabel.Checked || activityThresholdKLabel.Checked;
         }
 
         protected override void Dispose(bool disposing) {

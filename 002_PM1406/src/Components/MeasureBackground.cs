@@ -858,7 +858,14 @@ namespace PM1406.Components
                               {
                                   TextExportMode = DevExpress.XtraPrinting.TextExportMode.Text
                               };
-            printer.Export(DevExpress.XtraPrinting.ExportTarget.Xls, exportFileDialog.FileName, options);
+            try
+            {
+                printer.Export(DevExpress.XtraPrinting.ExportTarget.Xls, exportFileDialog.FileName, options);
+            }
+            catch (Exception exception)
+            {
+                XtraMessageBox.Show(exception.Message, Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void _PrintDataBtnClick(object sender, EventArgs e)

@@ -68,9 +68,9 @@ namespace PM1406.Components
         {
             InitializeComponent();
 
-            // Image.FromFile keeps the file open while the image lives, so the file at
-            // UNKNOWN_SAMPLE_IMAGE stays locked while this control shows it.
-            var image = Image.FromFile(Program.UNKNOWN_SAMPLE_IMAGE);
+            // Read into memory, so the file at UNKNOWN_SAMPLE_IMAGE is not locked while this
+            // control shows it.
+            var image = Serializer.FROM_FILE(Program.UNKNOWN_SAMPLE_IMAGE);
             unknownSampleImage.Image = image;
 
             // Для японского языка отключить возможность выставлять режим верификации 
@@ -202,7 +202,7 @@ namespace PM1406.Components
             // image.
             Program.UNKNOWN_SAMPLE_IMAGE = Program.DEFAULT_UNKNOWN_SAMPLE_IMAGE;
 
-            unknownSampleImage.Image = Image.FromFile(Program.UNKNOWN_SAMPLE_IMAGE);
+            unknownSampleImage.Image = Serializer.FROM_FILE(Program.UNKNOWN_SAMPLE_IMAGE);
         }
 
         private void _ChangeUnknownSampleImageButtonClick(object sender, EventArgs e)
@@ -221,9 +221,11 @@ namespace PM1406.Components
 
                     File.Copy(selectSampleImage.FileName, outPath, true);
 
-                    Program.UNKNOWN_SAMPLE_IMAGE = outPath;
+                    // The copy is loaded before its path is kept, so a file that is no image
+                    // leaves the setting as it was.
+                    unknownSampleImage.Image = Serializer.FROM_FILE(outPath);
 
-                    unknownSampleImage.Image = Serializer.FROM_FILE(Program.UNKNOWN_SAMPLE_IMAGE);
+                    Program.UNKNOWN_SAMPLE_IMAGE = outPath;
 
                     // Only the first sample with Id -1 is updated, and the break stops the loop
                     // after it.
@@ -233,8 +235,9 @@ namespace PM1406.Components
                         break;
                     }
                 }
-                catch
+                catch (Exception exception)
                 {
+                    XtraMessageBox.Show(exception.Message, Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
