@@ -247,6 +247,16 @@ namespace PM1406.Tests
             Make.WaitFor(() => Ui(() => dialog.Form.IsDisposed || !dialog.Form.Visible), 10);
         }
 
+        /// <summary>Runs the action on the UI thread, accepts the file dialog it opens with the name preset (its Open
+        /// button), and gives the dialog that opens next.</summary>
+        public Dialog ChooseFile(Action action)
+        {
+            Ui(() => Window.BeginInvoke(action));
+            var files = WaitDialog(10);
+            Ui(() => All(files.Form).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick());
+            return WaitDialog(10);
+        }
+
         /// <summary>Waits until the condition holds and gives null, or gives the dialog that opened before.</summary>
         public Dialog WaitFor(Func<bool> condition, int seconds)
         {

@@ -436,10 +436,7 @@ namespace PM1406.Tests
                 Get<OpenFileDialog>(view, "selectSampleImage").FileName = Path.Combine(F.Dir, "source.txt");
             });
             // A picture file that is no image is refused with a message and the setting kept.
-            F.Ui(() => Window.BeginInvoke((Action)(() => Press(F.View, "changeUnknownSampleImageButton"))));
-            var files = F.WaitDialog(10);
-            F.Ui(() => All(files.Form).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick());
-            var refused = F.WaitDialog(10);
+            var refused = F.ChooseFile(() => Press(F.View, "changeUnknownSampleImageButton"));
             F.Answer(refused, DialogResult.OK);
             Assert.Equal(R.Error, refused.Caption);
             Assert.Equal("", Settings.Default.UnknownSampleImage);
@@ -533,10 +530,7 @@ namespace PM1406.Tests
                     Get<OpenFileDialog>(F.View, "exportFileDialog").FileName = Path.Combine(F.Dir, new string('h', 300) + ".xls");
                 });
                 // Its export under a file name the file system refuses is reported.
-                F.Ui(() => Window.BeginInvoke((Action)(() => Call(F.View, "_ExportDataBtnClick", null, EventArgs.Empty))));
-                var files = F.WaitDialog(10);
-                F.Ui(() => All(files.Form).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick());
-                var refused = F.WaitDialog(10);
+                var refused = F.ChooseFile(() => Call(F.View, "_ExportDataBtnClick", null, EventArgs.Empty));
                 F.Answer(refused, DialogResult.OK);
                 Assert.Equal(R.Error, refused.Caption);
             }

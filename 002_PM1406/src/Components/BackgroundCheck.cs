@@ -155,8 +155,9 @@ namespace PM1406.Components {
       }
       string text;
       bool isError = false;
-			// Only ValueQualParamsThr1 and ValueQualParamsThr2 count as out of range. Any qualifier not listed leaves
-			// an empty status, which the row styling shows in the plain text colour.
+			// Only ValueQualParamsThr1 and ValueQualParamsThr2 count as out of range. Any qualifier
+			// not listed leaves an empty status, which the row styling shows in the plain text
+			// colour.
 			switch (value.Qualifier) {
 				case ValueQual.ValueQualNormal:
 					text = Resources.Normal;

@@ -174,8 +174,8 @@ namespace PM1406.Components {
                 conclusion.Appearance.BackColor = System.Drawing.Color.Transparent;
             } else {
                 // The dialog is told whether at least one row holds a usable value, meaning
-                // neither ValueQualNotReady nor ValueQualNotAvaliable. Yes stops and saves, No keeps the run going, and any
-                // other result stops without saving.
+                // neither ValueQualNotReady nor ValueQualNotAvaliable. Yes stops and saves, No
+                // keeps the run going, and any other result stops without saving.
                 var s = new StoppingMeasure(_csRow.ValueQual != ValueQual.ValueQualNotReady && _csRow.ValueQual != ValueQual.ValueQualNotAvaliable ||
                                             _kRow.ValueQual != ValueQual.ValueQualNotReady && _kRow.ValueQual != ValueQual.ValueQualNotAvaliable);
                 s.ShowDialog();
@@ -272,8 +272,9 @@ namespace PM1406.Components {
             MeasureQualificator qual = MeasureQualificator.QUALIFICATORS[ctmQualificator];
             conclusion.Text = qual.Title;
             pictureOverlay.Image = qual.Image;
-            // A usable verdict is shown as white text on the verdict colour. ValueQualNotReady and ValueQualNotAvaliable keep a
-            // transparent background with coloured text, so they do not look like a result.
+            // A usable verdict is shown as white text on the verdict colour. ValueQualNotReady and
+            // ValueQualNotAvaliable keep a transparent background with coloured text, so they do
+            // not look like a result.
             if (ctmQualificator != ValueQual.ValueQualNotReady && ctmQualificator != ValueQual.ValueQualNotAvaliable) {
                 conclusion.Appearance.ForeColor = System.Drawing.Color.White;
                 conclusion.Appearance.BackColor = qual.Color;
@@ -294,11 +295,12 @@ namespace PM1406.Components {
         }
 
         /// <summary>
-        /// Merges two qualifiers and depends on the declared order of ValueQual. ValueQualNotAvaliable counts as
-        /// absent, so the other value wins. If either value is at or below ValueQualNotReady, the
-        /// result is ValueQualNormal only when both are ValueQualNormal, and ValueQualNotReady otherwise. Above that
-        /// band the larger value wins. For example, ValueQualNormal with ValueQualNotAvaliable gives ValueQualNormal, while ValueQualNormal
-        /// with any other low-band value gives ValueQualNotReady.
+        /// Merges two qualifiers and depends on the declared order of ValueQual.
+        /// ValueQualNotAvaliable counts as absent, so the other value wins. If either value is at
+        /// or below ValueQualNotReady, the result is ValueQualNormal only when both are
+        /// ValueQualNormal, and ValueQualNotReady otherwise. Above that band the larger value wins.
+        /// For example, ValueQualNormal with ValueQualNotAvaliable gives ValueQualNormal, while
+        /// ValueQualNormal with any other low-band value gives ValueQualNotReady.
         /// </summary>
         private static ValueQual _CHOOSE_QUALIFICATOR(ValueQual q1, ValueQual q2) {
             if (q1 == ValueQual.ValueQualNotAvaliable) {
@@ -329,8 +331,8 @@ namespace PM1406.Components {
             // VYHODNOTENIE QUALIFIKATOROV
 
             ValueQual ctmQualificator = _CHOOSE_QUALIFICATOR(_csRow.ValueQual, _kRow.ValueQual);
-            // An overall ValueQualNotReady is only reported and nothing is stored. A stop by the user
-            // goes through the dialog instead and can still save partial rows.
+            // An overall ValueQualNotReady is only reported and nothing is stored. A stop by the
+            // user goes through the dialog instead and can still save partial rows.
             if (ctmQualificator == ValueQual.ValueQualNotReady) {
                 DevExpress.XtraEditors.XtraMessageBox.Show(Properties.Resources.SampleCantBeEstimated, Properties.Resources.Warning, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;

@@ -32,8 +32,8 @@ namespace PM1406.Utils
                 /// <summary>
                 /// Looked up by ValueQual key; a state missing from this map makes the indexer
                 /// throw KeyNotFoundException, so any new ValueQual member needs an entry here.
-                /// ValueQualUnknown reuses the Not_Ready title but with the ValueQualNotAvaliable colour and icon, and
-                /// Overload shares the Dirty1 icon with both Warning entries.
+                /// ValueQualUnknown reuses the Not_Ready title but with the ValueQualNotAvaliable
+                /// colour and icon, and Overload shares the Dirty1 icon with both Warning entries.
                 /// </summary>
                 public static readonly Dictionary <Pm1406DeviceLibrary.ValueQual, MeasureQualificator> QUALIFICATORS
                         = new Dictionary<Pm1406DeviceLibrary.ValueQual, MeasureQualificator>() 
