@@ -3,7 +3,7 @@
 // DevExpress.Utils.Drawing (ImageLayoutMode), DevExpress.Data (ColumnSortOrder), DevExpress.Skins
 // (SkinManager), DevExpress.LookAndFeel (UserLookAndFeel) and DevExpress.UserSkins (BonusSkins), plus
 // StandInCollection, the collection type behind the stand-in's Columns, Groups and Items.
-// Written from the calls in 002_PM1406; the look (skins, gradients) is kept as plain values.
+// Written from the calls in PM1406; the look (skins, gradients) is kept as plain values.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 // Stands in for the DevExpress types of DevExpress.XtraReports.UI (XtraReport, Band, DetailBand,
 // TopMarginBand, BottomMarginBand, XRControl, XRLabel, XRPictureBox, XRLine, XRBinding, StylePriority,
-// VerticalAnchorStyles), written from the calls in 002_PM1406.
+// VerticalAnchorStyles), written from the calls in PM1406.
 // A report lays out its bands on pages of its PaperKind inside its Margins: the top and bottom margin bands on
 // every page, then one detail band per row of DataSource, a new page when the next one does not fit. Each
 // control is placed at its Location with its Size (hundredths of an inch, set from the report's .resx) and
