@@ -8,8 +8,7 @@ using System.Collections.Generic;
 namespace DataLogger {
     public class Logger {
         private Logger() {
-            string s = Assembly.GetExecutingAssembly().Location;
-            _filePath = Path.GetDirectoryName(s);
+            _filePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             _listOfData = new List<string>();
         }
 
@@ -90,7 +89,6 @@ namespace DataLogger {
         private const string LOG_FILENAME = "DeviceLibrary";
         public static bool MakeLog = false;
         private readonly string _filePath;
-        private string _fileName;
         private readonly List<string> _listOfData;
         private static Logger _logger = null;
         private static readonly Object _dataLock = new object();
