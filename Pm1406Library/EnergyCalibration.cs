@@ -52,10 +52,8 @@ namespace Pm1406Library
             var coeff1 = Math.Abs(nTemperature - (position1 * TEMPERATURE_STEP + TEMPERATURE_START));
             var coeff2 = coeff1 / (double)TEMPERATURE_STEP;
 
-            var point = new EnergyCalibrationPoint(second.dCoeffA / TEMPERATURE_STEP * coeff1 + first.dCoeffA * (1 - coeff2), second.dCoeffB / TEMPERATURE_STEP * coeff1 + first.dCoeffB * (1 - coeff2),
+            return new EnergyCalibrationPoint(second.dCoeffA / TEMPERATURE_STEP * coeff1 + first.dCoeffA * (1 - coeff2), second.dCoeffB / TEMPERATURE_STEP * coeff1 + first.dCoeffB * (1 - coeff2),
                             second.dFwhm / TEMPERATURE_STEP * coeff1 + first.dFwhm * (1 - coeff2), (int)(second.nScale1 / (double)TEMPERATURE_STEP * coeff1 + first.nScale1 * (1 - coeff2)), (int)(second.nScale2 / (double)TEMPERATURE_STEP * coeff1 + first.nScale2 * (1 - coeff2)));
-
-            return point;
         }
 
         public void Add(EnergyCalibrationPoint point)

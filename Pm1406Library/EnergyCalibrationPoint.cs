@@ -57,16 +57,16 @@ namespace Pm1406Library
         public uint ToChannel(double energy, uint nMax)
         {
             // Example: A=0, B=3, energy 300, nMax 128 gives 100 / 8 = channel 12.
-            var nChannel = Math.Abs(dCoeffB) < 0.000001 ? 0.0 : (energy - dCoeffA)/dCoeffB / (1024.0 / nMax);
-            if (nChannel < 0)
+            var channel = Math.Abs(dCoeffB) < 0.000001 ? 0.0 : (energy - dCoeffA)/dCoeffB / (1024.0 / nMax);
+            if (channel < 0)
             {
-                nChannel = 0;
+                channel = 0;
             }
-            if (nChannel >= nMax)
+            if (channel >= nMax)
             {
-                nChannel = nMax - 1;
+                channel = nMax - 1;
             }
-            return (uint)nChannel;
+            return (uint)channel;
         }
     }
 }

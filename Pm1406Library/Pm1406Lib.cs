@@ -306,17 +306,15 @@ namespace Pm1406Library
             byte[] bufferIn;
             if (bShort)
             {
-                var cmd = CMD_STARTSPECTRUM;
                 var data = new byte[4];
                 data[1] = (byte)nIndex;
-                SendDeviceCmd(cmd, data, out bufferIn, 1000);
+                SendDeviceCmd(CMD_STARTSPECTRUM, data, out bufferIn, 1000);
             }
             else
             {
-                var cmd = CMD_GETSPECTRUM;
                 var data = new byte[2];
                 data[0] = (byte)nIndex;
-                SendDeviceCmd(cmd, data, out bufferIn, 1000);
+                SendDeviceCmd(CMD_GETSPECTRUM, data, out bufferIn, 1000);
             }
             // The reply must hold 2 leading bytes plus 64 little-endian 16-bit counts, 130 bytes
             // in all.
@@ -375,10 +373,9 @@ namespace Pm1406Library
                 {
                     throw new Exception();
                 }
-                var cmd = CMD_STARTSPECTRUM;
                 var data = new byte[4];
                 byte[] bufferIn;
-                SendDeviceCmd(cmd, data, out bufferIn, 2000);
+                SendDeviceCmd(CMD_STARTSPECTRUM, data, out bufferIn, 2000);
                 if (bufferIn.Length < 130)
                 {
                     throw new Exception();
@@ -401,13 +398,12 @@ namespace Pm1406Library
                 // Reads at most 128 bytes per request; the last request takes only the remainder,
                 // e.g. 200 bytes split as 128 + 72.
                 var len = position + 128 <= length ? 128 : length - position;
-                var cmd = CMD_GETENERGYTABLE;
                 byte[] bufferIn;
                 var data = new byte[4];
                 // Device memory address, low byte first.
                 data[2] = (byte)startAddr;
                 data[3] = (byte)(startAddr >> 8);
-                SendDeviceCmd(cmd, data, out bufferIn, 400);
+                SendDeviceCmd(CMD_GETENERGYTABLE, data, out bufferIn, 400);
                 // Payload starts at offset 4, so a full 128-byte block needs 132 bytes.
                 if (bufferIn.Length < 132)
                 {
@@ -457,9 +453,9 @@ namespace Pm1406Library
             {
                 // 20 points times 4 bytes = 80 bytes of scales, then 20 times 12 = 240 bytes of
                 // coefficients.
-                var length = 4 * EnergyCalibration.Size();
+                var length = EnergyCalibration.SIZE_K_LINE * EnergyCalibration.Size();
                 var arrK = ReadDataBlock(0xE2B0, length);
-                length = 12 * EnergyCalibration.Size();
+                length = EnergyCalibration.SIZE_E_LINE * EnergyCalibration.Size();
                 var arrE = ReadDataBlock(0xE410, length);
 
                 var calibration = new EnergyCalibration();
@@ -510,7 +506,7 @@ namespace Pm1406Library
             {
                 return null;
             }
-            var homoTypeList = new String[nSize];
+            var serialNumbers = new String[nSize];
 
             uint i = 0;
             do
@@ -526,7 +522,7 @@ namespace Pm1406Library
                     {
                         // Each device answers at its own address, so it is searched anew.
                         _address = NO_ADDRESS;
-                        homoTypeList[i] = ReadSerialNumber();   // detected device
+                        serialNumbers[i] = ReadSerialNumber();   // detected device
                     }
                     finally
                     {
@@ -536,7 +532,7 @@ namespace Pm1406Library
                     }
                 }
             } while (++i < nSize);
-            return homoTypeList;
+            return serialNumbers;
         }
 
         public void WriteSpectrumToFile(StreamWriter writer, SpectrumDataBase spectrum, EnergyCalibrationPoint energyPoint, String strInfo)

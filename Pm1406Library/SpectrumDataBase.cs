@@ -142,7 +142,7 @@ namespace Pm1406Library
                     {
                         continue;
                     }
-                    target[i] = (uint)(source[(int)fnPrevious] - nRest);
+                    target[i] = source[(int)fnPrevious] - nRest;
                     int j;
                     for (j = (int)(fnPrevious + 1); j < (int)fn; ++j)
                     {
@@ -177,12 +177,11 @@ namespace Pm1406Library
 
         public SpectrumDataBase Copy()
         {
-            var data = new SpectrumDataBase(_length, Data)
+            return new SpectrumDataBase(_length, Data)
                            {
                                Temperature = Temperature,
                                Time = Time
                            };
-            return data;
         }
 
         public SpectrumDataBase Subtract(SpectrumDataBase spectrum)
@@ -205,7 +204,7 @@ namespace Pm1406Library
                     }
                 }
                 // Time is clamped to 0 instead of wrapping when the other spectrum is longer.
-                resultData.Time = (uint)(Time > spectrum.Time ? Time - spectrum.Time : 0);
+                resultData.Time = Time > spectrum.Time ? Time - spectrum.Time : 0;
             }
             else
             {

@@ -25,10 +25,8 @@ namespace Pm1406Library
                 {
                     throw new Exception();
                 }
-                var arr = new byte[aBytes.Length];
-                aBytes.CopyTo(arr, 0);
                 // Bytes are taken as big-endian.
-                var uRet = BitConverter.ToUInt32(arr.Reverse().ToArray(), 0);
+                var uRet = BitConverter.ToUInt32(aBytes.Reverse().ToArray(), 0);
                 if (uRet > 0)
                 {
                     // Shifts the exponent by one to match IEEE bias; zero stays zero.
