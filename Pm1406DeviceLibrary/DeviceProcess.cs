@@ -46,25 +46,25 @@ namespace Pm1406DeviceLibrary
         {
             add
             {
-                DeviceProcessEventHandler tmp = _deviceEvent;
-                DeviceProcessEventHandler a;
+                DeviceProcessEventHandler current = _deviceEvent;
+                DeviceProcessEventHandler expected;
                 do
                 {
-                    a = tmp;
-                    DeviceProcessEventHandler b = (DeviceProcessEventHandler)System.Delegate.Combine(a, value);
-                    tmp = System.Threading.Interlocked.CompareExchange(ref _deviceEvent, b, a);
-                } while (tmp != a);
+                    expected = current;
+                    DeviceProcessEventHandler updated = (DeviceProcessEventHandler)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref _deviceEvent, updated, expected);
+                } while (current != expected);
             }
             remove
             {
-                DeviceProcessEventHandler tmp = _deviceEvent;
-                DeviceProcessEventHandler a;
+                DeviceProcessEventHandler current = _deviceEvent;
+                DeviceProcessEventHandler expected;
                 do
                 {
-                    a = tmp;
-                    DeviceProcessEventHandler b = (DeviceProcessEventHandler)System.Delegate.Remove(a, value);
-                    tmp = System.Threading.Interlocked.CompareExchange(ref _deviceEvent, b, a);
-                } while (tmp != a);
+                    expected = current;
+                    DeviceProcessEventHandler updated = (DeviceProcessEventHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref _deviceEvent, updated, expected);
+                } while (current != expected);
             }
         }
         
@@ -196,7 +196,7 @@ namespace Pm1406DeviceLibrary
                 // The running total grows on every call, so each spectrum must be passed only
                 // once, and ResetStatistics must be called to start a new total.
                 CountsStorage[measuredValueType] += CalculateNumber(spectrum, range);
-                return (double)CountsStorage[measuredValueType] / (double)timeStorage;
+                return (double)CountsStorage[measuredValueType] / timeStorage;
             }
             catch(Exception)
             {
@@ -219,7 +219,7 @@ namespace Pm1406DeviceLibrary
             {
                 if (spectrum.Time == 0)
                     throw new Exception();
-                return (double)CalculateNumber(spectrum, range) / (double)spectrum.Time;
+                return (double)CalculateNumber(spectrum, range) / spectrum.Time;
             }
             catch (Exception)
             {
@@ -315,8 +315,7 @@ namespace Pm1406DeviceLibrary
                     double currentCPS = CalculateCps(currentSpectrum, null);
                     // The previous spectrum is subtracted from the current one, so previouseCPS is
                     // the rate of only the last interval.
-                    SpectrumDataBase tempSpectrumData = currentSpectrum.Subtract(previouseSpectrum);
-                    double previouseCPS = CalculateCps(tempSpectrumData, null);
+                    double previouseCPS = CalculateCps(currentSpectrum.Subtract(previouseSpectrum), null);
 
                     // A restart happens when the last interval's rate differs from the accumulated
                     // rate by more than 5 standard deviations of the interval rate. For example,
@@ -350,18 +349,18 @@ namespace Pm1406DeviceLibrary
         private double CalculateDerValue(SpectrumDataBase spectrum, EnergyCalibrationPoint energyPoint)
         {
 
-            double number = 0;
+            double doseRate = 0;
 
             uint nLast = 0;
             for (int i = 0; i < _doseRateWindows.Length; i++)
             {
                 uint nLimit = energyPoint.ToChannel(_doseRateWindows[i], (uint)spectrum.Data.Length);
-                number += CalculateCps(spectrum, new uint[] { nLast, nLimit }) * _doseRateCoeffs[i];
+                doseRate += CalculateCps(spectrum, new uint[] { nLast, nLimit }) * _doseRateCoeffs[i];
                 nLast = nLimit;
             }
-            number += CalculateCps(spectrum, new uint[] { nLast, (uint)(spectrum.Data.Length - 1) }) * _doseRateCoeffs.Last();
+            doseRate += CalculateCps(spectrum, new uint[] { nLast, (uint)(spectrum.Data.Length - 1) }) * _doseRateCoeffs.Last();
 
-            return number;
+            return doseRate;
         }
 
         /// <summary>
@@ -395,19 +394,19 @@ namespace Pm1406DeviceLibrary
             if (spectrum.Time == 0 || Math.Abs(dValue - NO_THRESHOLD) < 0.000000001)
                 return 1;
 
-            double value = 0;
+            double weightedCounts = 0;
 
             uint nLast = 0;
             for (int i = 0; i < _doseRateWindows.Length; i++)
             {
                 uint nLimit = energyPoint.ToChannel(_doseRateWindows[i], (uint)spectrum.Data.Length);
-                value += CalculateNumber(spectrum, new uint[] { nLast, nLimit }) * Math.Pow(_doseRateCoeffs[i], 2);
+                weightedCounts += CalculateNumber(spectrum, new uint[] { nLast, nLimit }) * Math.Pow(_doseRateCoeffs[i], 2);
                 nLast = nLimit;
             }
-            value += CalculateNumber(spectrum, new uint[] { nLast, (uint)(spectrum.Data.Length - 1) }) * Math.Pow(_doseRateCoeffs.Last(), 2);
+            weightedCounts += CalculateNumber(spectrum, new uint[] { nLast, (uint)(spectrum.Data.Length - 1) }) * Math.Pow(_doseRateCoeffs.Last(), 2);
             // For example, weighted counts of 10000 with a value of 2 over 100 s give 100/2/100 =
             // 0.5.
-            double probability = Math.Sqrt(value) / dValue / spectrum.Time;
+            double probability = Math.Sqrt(weightedCounts) / dValue / spectrum.Time;
 
             if (probability > 1)
                 probability = 1;
