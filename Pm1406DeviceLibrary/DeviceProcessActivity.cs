@@ -124,12 +124,11 @@ namespace Pm1406DeviceLibrary
                             double cps_cur = CheckCountRate(MeasuredValueType.MeasuredValueTypeK40, cps, SelectBkgCps(MeasuredValueType.MeasuredValueTypeK40));
                             double activity = cps_cur / DetectionEfficiency(MeasuredValueType.MeasuredValueTypeK40);
                             // Combined standard deviation of the net rate: the sample counting
-                            // term (C·cps/t) plus the shielded background variance. Despite its
-                            // name it is already a square root.
-                            double int_err_squared = Math.Sqrt(GetCoeffC(MeasuredValueType.MeasuredValueTypeK40) * cps / timeStorage +
-                                                     Math.Pow(ShieldingFactor(MeasuredValueType.MeasuredValueTypeK40), 2) * GetDispBkg(MeasuredValueType.MeasuredValueTypeK40));
+                            // term (C·cps/t) plus the shielded background variance.
+                            double int_err = Math.Sqrt(GetCoeffC(MeasuredValueType.MeasuredValueTypeK40) * cps / timeStorage +
+                                             Math.Pow(ShieldingFactor(MeasuredValueType.MeasuredValueTypeK40), 2) * GetDispBkg(MeasuredValueType.MeasuredValueTypeK40));
                             double delta_activity = FalseAlarmCoefficient / DetectionEfficiency(MeasuredValueType.MeasuredValueTypeK40) *
-                                                    Math.Sqrt(Math.Pow(cps_cur * GetBasicFault(), 2) + Math.Pow(int_err_squared, 2));
+                                                    Math.Sqrt(Math.Pow(cps_cur * GetBasicFault(), 2) + Math.Pow(int_err, 2));
                             // Until cps·t reaches the minimum count statistics, the maximum time
                             // is left unbounded (uint.MaxValue), and CheckTime then applies the
                             // configured limit.
@@ -138,7 +137,7 @@ namespace Pm1406DeviceLibrary
                             // A short time estimate is used only when the net rate exceeds the
                             // false-alarm level, i.e. the nuclide is detected, and statistics are
                             // sufficient; otherwise the run goes to maxTime.
-                            nextIterationTime = cps_cur > FalseAlarmCoefficient * int_err_squared && cps * timeStorage >= GetMinimumStatistics()
+                            nextIterationTime = cps_cur > FalseAlarmCoefficient * int_err && cps * timeStorage >= GetMinimumStatistics()
                                 ? GetShortTime(MeasuredValueType.MeasuredValueTypeK40, cps, cps_cur)
                                 : maxTime;
                             if (nextIterationTime > maxTime)
@@ -200,17 +199,17 @@ namespace Pm1406DeviceLibrary
                             // The caesium uncertainty also carries the K-40 term scaled by the
                             // squared influence coefficient, because the subtracted potassium rate
                             // has its own error.
-                            double int_cs_err_squared = Math.Sqrt(GetCoeffC(MeasuredValueType.MeasuredValueTypeCs137) * cpsCs / timeStorage +
+                            double int_cs_err = Math.Sqrt(GetCoeffC(MeasuredValueType.MeasuredValueTypeCs137) * cpsCs / timeStorage +
                                 Math.Pow(ShieldingFactor(MeasuredValueType.MeasuredValueTypeCs137), 2) * GetDispBkg(MeasuredValueType.MeasuredValueTypeCs137) +
                                 Math.Pow(InfluenceCoeffKtoCs, 2) *
                                 (GetCoeffC(MeasuredValueType.MeasuredValueTypeK40) * cps / timeStorage +
                                 Math.Pow(ShieldingFactor(MeasuredValueType.MeasuredValueTypeK40), 2) * GetDispBkg(MeasuredValueType.MeasuredValueTypeK40)));
                             double delta_activity_cs = FalseAlarmCoefficient / DetectionEfficiency(MeasuredValueType.MeasuredValueTypeCs137) *
-                                Math.Sqrt(Math.Pow(cps_cs_cur * GetBasicFault(), 2) + Math.Pow(int_cs_err_squared, 2));
+                                Math.Sqrt(Math.Pow(cps_cs_cur * GetBasicFault(), 2) + Math.Pow(int_cs_err, 2));
 
                             uint maxTimeCs = cpsCs * timeStorage < GetMinimumStatistics() ? uint.MaxValue : GetMaxTime(MeasuredValueType.MeasuredValueTypeCs137, ActivityMinDetectCs137, SelectBkgCps(MeasuredValueType.MeasuredValueTypeCs137), cps);
                             maxTimeCs = CheckTime(MeasurementTime, maxTimeCs);
-                            uint nextIterationTimeCs = cps_cs_cur > FalseAlarmCoefficient * int_cs_err_squared && cpsCs * timeStorage >= GetMinimumStatistics()
+                            uint nextIterationTimeCs = cps_cs_cur > FalseAlarmCoefficient * int_cs_err && cpsCs * timeStorage >= GetMinimumStatistics()
                                 ? GetShortTime(MeasuredValueType.MeasuredValueTypeCs137, cpsCs, cps_cs_cur, cps)
                                 : maxTimeCs;
                             if (nextIterationTimeCs > maxTimeCs)
@@ -253,7 +252,7 @@ namespace Pm1406DeviceLibrary
 
                     // Converted from total target time to time still left; it never goes below 0.
                     nextIterationTime = nextIterationTime > timeStorage
-                        ? (uint) (nextIterationTime - timeStorage)
+                        ? nextIterationTime - timeStorage
                         : 0;
                     measurement.TimeEstimated = TimeSpan.FromSeconds(nextIterationTime);
                     measurement.TimeMax = TimeSpan.FromSeconds(maxTime);
