@@ -106,7 +106,7 @@ namespace Pm1406DeviceLibrary
                     }
                     // Turns the largest required total into time still left, e.g. 900 s needed
                     // after 600 s gives 300 s; never below zero.
-                    maxTimeToWait = (uint)(maxTimeToWait > this.timeStorage ? maxTimeToWait - this.timeStorage : 0);
+                    maxTimeToWait = maxTimeToWait > this.timeStorage ? maxTimeToWait - this.timeStorage : 0;
                     result.TimeEstimated = TimeSpan.FromSeconds(maxTimeToWait);
                     ADeviceProcess.RaiseEvent(new DeviceProcessEventArgs(DeviceProcessResult.DeviceProcessResultOk, result));
                     // Stops once no enabled nuclide needs more time.
