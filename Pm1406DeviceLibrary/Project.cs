@@ -854,27 +854,27 @@ namespace Pm1406DeviceLibrary
                     uint nSecondsEstimatedRemaining = 0;
                     foreach (MeasuredValueType mode in Mode)
                     {
-                        double cpsMin;
+                        double activityMin;
                         double cps;
                         uint secondsEstimate;
                         ValueQual qualif;
                         double fault;
-                        double cpsCurrent;
+                        double cpsSaved;
 
                         switch (mode)
                         {
                             case MeasuredValueType.MeasuredValueTypeCs137:
-                                cpsCurrent = BkgCs137Cps;
+                                cpsSaved = BkgCs137Cps;
                                 // The Cs-137 energy window is turned into a channel range using
                                 // this spectrum's length. The lowest and highest energies of
                                 // RangeCs137 give the first and last channel.
                                 cps = CalculateCps(sp, MeasuredValueType.MeasuredValueTypeCs137, new uint[] { calibrationPoint.ToChannel(RangeCs137.Min(), (uint)sp.Data.Length), calibrationPoint.ToChannel(RangeCs137.Max(), (uint)sp.Data.Length) });
-                                cpsMin = ActivityMinCs137;
+                                activityMin = ActivityMinCs137;
                                 break;
                             case MeasuredValueType.MeasuredValueTypeK40:
-                                cpsCurrent = BkgK40Cps;
+                                cpsSaved = BkgK40Cps;
                                 cps = CalculateCps(sp, MeasuredValueType.MeasuredValueTypeK40, new uint[] { calibrationPoint.ToChannel(RangeK40.Min(), (uint)sp.Data.Length), calibrationPoint.ToChannel(RangeK40.Max(), (uint)sp.Data.Length) });
-                                cpsMin = ActivityMinK40;
+                                activityMin = ActivityMinK40;
                                 break;
                             default:
                                 continue;
@@ -882,14 +882,14 @@ namespace Pm1406DeviceLibrary
                         // A negative saved background rate means no usable background is stored.
                         // The value is reported as ValueQualParamsThr2 with no threshold or
                         // estimate, and it does not add to the remaining time.
-                        if (cpsCurrent < 0)
+                        if (cpsSaved < 0)
                         {
                             qualif = ValueQual.ValueQualParamsThr2;
                             measurementResult.MeasuredValue.Add(mode, new MeasuredValue() { Value = cps, Qualifier = qualif });
                         }
                         else
                         {
-                            secondsEstimate = GetEstimatedTime(mode, cpsMin, cps, timeStorage, 0);
+                            secondsEstimate = GetEstimatedTime(mode, activityMin, cps, timeStorage, 0);
                             // The relative uncertainty is FalseAlarmCoefficient / sqrt(counts).
                             // For example, 2 cps over 50 s gives 100 counts, and with a
                             // coefficient of 3 that is 0.3. With no rate or no time it is 1.
@@ -898,8 +898,8 @@ namespace Pm1406DeviceLibrary
                             // ValueQualNormal and ValueQualParamsThr2. Before that, the approximate
                             // test can already report ValueQualParamsThr2, but otherwise the
                             // result stays ValueQualNotReady.
-                            qualif = (timeStorage >= secondsEstimate) ? IsBkgChangedExact(cps, cpsCurrent, timeStorage) ? ValueQual.ValueQualParamsThr2 : ValueQual.ValueQualNormal : IsBkgChangedAprox(cps, cpsCurrent, timeStorage) ? ValueQual.ValueQualParamsThr2 : ValueQual.ValueQualNotReady;
-                            measurementResult.MeasuredValue.Add(mode, new MeasuredValue() { Value = cps, Threshold = cpsMin, Probability = fault, Qualifier = qualif });
+                            qualif = (timeStorage >= secondsEstimate) ? IsBkgChangedExact(cps, cpsSaved, timeStorage) ? ValueQual.ValueQualParamsThr2 : ValueQual.ValueQualNormal : IsBkgChangedAprox(cps, cpsSaved, timeStorage) ? ValueQual.ValueQualParamsThr2 : ValueQual.ValueQualNotReady;
+                            measurementResult.MeasuredValue.Add(mode, new MeasuredValue() { Value = cps, Threshold = activityMin, Probability = fault, Qualifier = qualif });
                             // The remaining time follows the slowest isotope, so the run continues
                             // until every enabled isotope has enough statistics.
                             if (nSecondsEstimatedRemaining < secondsEstimate)
