@@ -387,8 +387,7 @@ namespace Pm1406DeviceLibrary
             {
                 if (!Directory.Exists(path))
                     Directory.CreateDirectory(path); //если не существовало, то создаем
-                string filepath = Path.Combine(path, filename);
-                file = new StreamWriter(filepath, false, Encoding.ASCII);
+                file = new StreamWriter(Path.Combine(path, filename), false, Encoding.ASCII);
                 Hardware.WriteSpectrumToFile(file, spectrum, energyPoint, "");
                 file.Close();
             }

@@ -69,8 +69,6 @@ namespace Pm1406DeviceLibrary
             _path = Path.Combine(Environment
                 .GetFolderPath(Environment.SpecialFolder.LocalApplicationData), exeName);
 
-            var dir = Assembly.GetExecutingAssembly().Location;
-
             if (!Directory.Exists(_path))
             {
                 Directory.CreateDirectory(_path);
@@ -98,8 +96,7 @@ namespace Pm1406DeviceLibrary
                     XmlResolver = null
                 };
                 var xmlSerializer = new XmlSerializer(typeof (MySettings));
-                var settings = (MySettings) xmlSerializer.Deserialize(reader);
-                return settings;
+                return (MySettings) xmlSerializer.Deserialize(reader);
             }
             catch (Exception)
             {
