@@ -22,29 +22,26 @@ namespace Pm1406DeviceLibrary
         {
             get
             {
-                byte[] vectBys = Convert.FromBase64String(file);
-                MemoryStream ms1 = new MemoryStream(vectBys,0,vectBys.Length);
+                byte[] bytes = Convert.FromBase64String(file);
+                MemoryStream stream = new MemoryStream(bytes,0,bytes.Length);
                 // The stream already wraps the bytes; the Write leaves the position at the end,
                 // and Image.FromStream reads from the stream.
-                ms1.Write(vectBys,0,vectBys.Length);
-                return Image.FromStream(ms1,true);
+                stream.Write(bytes,0,bytes.Length);
+                return Image.FromStream(stream,true);
             }
             set
             {
                 using (MemoryStream ms = new MemoryStream())
                 {
                     EncoderParameters eps = new EncoderParameters(1);
-                    EncoderParameter ep =
-                      new EncoderParameter(Encoder.Quality, 85L);
-                    eps.Param[0] = ep;
+                    eps.Param[0] = new EncoderParameter(Encoder.Quality, 85L);
                     // Encoder index 1 is taken from the installed encoder list, saved at quality
                     // 85.
                     ImageCodecInfo ici = ImageCodecInfo.GetImageEncoders()[1];
 
                     value.Save(ms, ici, eps);
 
-                    byte[] vectBys = ms.ToArray();
-                    file = Convert.ToBase64String(vectBys);
+                    file = Convert.ToBase64String(ms.ToArray());
                 }
             }
         }
