@@ -207,8 +207,7 @@ namespace Pm1406DeviceLibrary
             {
                 lock (LockData)
                 {
-                    ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ExampleDensity = value };
-                    result.Save();
+                    new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ExampleDensity = value }.Save();
                 }
             }
         }
@@ -263,16 +262,14 @@ namespace Pm1406DeviceLibrary
         {
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityCs137Thr = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityCs137Thr = value }.Save();
             }
         }
         public Double ThresholdActivityK
         {
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityK40Thr = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityK40Thr = value }.Save();
             }
         }
 
@@ -280,8 +277,7 @@ namespace Pm1406DeviceLibrary
         {
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { SpectraPath = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { SpectraPath = value }.Save();
             }
         }
 
@@ -297,8 +293,7 @@ namespace Pm1406DeviceLibrary
                     // Volumes outside the range (0, 1] are ignored without saving.
                     if (value <= 0 || value > 1)
                         return;
-                    ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ExampleVolume = value };
-                    result.Save();
+                    new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ExampleVolume = value }.Save();
                 }
             }
         }
@@ -312,9 +307,9 @@ namespace Pm1406DeviceLibrary
                     // Changing the standard stops any running process before the settings are
                     // rewritten.
                     SetState(DeviceState.DeviceStateNone);
-                    ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY);
-                    result.ProcessStandard(value);
-                    result.Save();
+                    ProgramSettings settings = new ProgramSettings(ProgramSettings.SETTINGS_KEY);
+                    settings.ProcessStandard(value);
+                    settings.Save();
                 }
             }
             get
@@ -332,9 +327,9 @@ namespace Pm1406DeviceLibrary
                     // Changing the sample stops any running process before the settings are
                     // rewritten.
                     SetState(DeviceState.DeviceStateNone);
-                    ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY);
-                    result.ProcessSample(value);
-                    result.Save();
+                    ProgramSettings settings = new ProgramSettings(ProgramSettings.SETTINGS_KEY);
+                    settings.ProcessSample(value);
+                    settings.Save();
                 }
             }
             get
@@ -464,8 +459,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { MeasurementTime = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { MeasurementTime = value }.Save();
             }
         }
 
@@ -494,8 +488,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { IsMetrology = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { IsMetrology = value }.Save();
             }
         }
 
@@ -508,8 +501,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ShowNotDetected = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ShowNotDetected = value }.Save();
             }
         }
 
@@ -608,8 +600,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { SystemFault = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { SystemFault = value }.Save();
             }
         }
         public double BasicFault
@@ -621,8 +612,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { BasicFault = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { BasicFault = value }.Save();
             }
         }
         public double InfluenceCoefficientKtoCs
@@ -634,8 +624,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { InfluenceCoefficientKtoCs = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { InfluenceCoefficientKtoCs = value }.Save();
             }
         }
         // K-factor.
@@ -648,8 +637,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { FalseAlarmCoefficient = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { FalseAlarmCoefficient = value }.Save();
             }
         }
         public double ActivityMinCs
@@ -661,8 +649,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityMinCs137 = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityMinCs137 = value }.Save();
             }
         }
         public double ActivityMinK
@@ -674,8 +661,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityMinK40 = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityMinK40 = value }.Save();
             }
         }
         public double[] CsWindowRange
@@ -687,8 +673,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { CsWindowRange = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { CsWindowRange = value }.Save();
             }
         }
         public double[] KWindowRange
@@ -700,8 +685,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { KWindowRange = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { KWindowRange = value }.Save();
             }
         }
         public double ActivityCsThr
@@ -713,8 +697,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityCs137Thr = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityCs137Thr = value }.Save();
             }
         }
         public double ActivityKThr
@@ -726,8 +709,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityK40Thr = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityK40Thr = value }.Save();
             }
         }
         public double[] DoseRateThrs
@@ -739,8 +721,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { DoseRateThrs = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { DoseRateThrs = value }.Save();
             }
         }
         #endregion
