@@ -207,8 +207,7 @@ namespace Pm1406DeviceLibrary
             {
                 lock (LockData)
                 {
-                    ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ExampleDensity = value };
-                    result.Save();
+                    new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ExampleDensity = value }.Save();
                 }
             }
         }
@@ -263,16 +262,14 @@ namespace Pm1406DeviceLibrary
         {
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityCs137Thr = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityCs137Thr = value }.Save();
             }
         }
         public Double ThresholdActivityK
         {
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityK40Thr = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityK40Thr = value }.Save();
             }
         }
 
@@ -280,8 +277,7 @@ namespace Pm1406DeviceLibrary
         {
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { SpectraPath = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { SpectraPath = value }.Save();
             }
         }
 
@@ -297,8 +293,7 @@ namespace Pm1406DeviceLibrary
                     // Volumes outside the range (0, 1] are ignored without saving.
                     if (value <= 0 || value > 1)
                         return;
-                    ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ExampleVolume = value };
-                    result.Save();
+                    new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ExampleVolume = value }.Save();
                 }
             }
         }
@@ -312,9 +307,9 @@ namespace Pm1406DeviceLibrary
                     // Changing the standard stops any running process before the settings are
                     // rewritten.
                     SetState(DeviceState.DeviceStateNone);
-                    ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY);
-                    result.ProcessStandard(value);
-                    result.Save();
+                    ProgramSettings settings = new ProgramSettings(ProgramSettings.SETTINGS_KEY);
+                    settings.ProcessStandard(value);
+                    settings.Save();
                 }
             }
             get
@@ -332,9 +327,9 @@ namespace Pm1406DeviceLibrary
                     // Changing the sample stops any running process before the settings are
                     // rewritten.
                     SetState(DeviceState.DeviceStateNone);
-                    ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY);
-                    result.ProcessSample(value);
-                    result.Save();
+                    ProgramSettings settings = new ProgramSettings(ProgramSettings.SETTINGS_KEY);
+                    settings.ProcessSample(value);
+                    settings.Save();
                 }
             }
             get
@@ -464,8 +459,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { MeasurementTime = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { MeasurementTime = value }.Save();
             }
         }
 
@@ -494,8 +488,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { IsMetrology = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { IsMetrology = value }.Save();
             }
         }
 
@@ -508,8 +501,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ShowNotDetected = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ShowNotDetected = value }.Save();
             }
         }
 
@@ -608,8 +600,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { SystemFault = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { SystemFault = value }.Save();
             }
         }
         public double BasicFault
@@ -621,8 +612,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { BasicFault = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { BasicFault = value }.Save();
             }
         }
         public double InfluenceCoefficientKtoCs
@@ -634,8 +624,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { InfluenceCoefficientKtoCs = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { InfluenceCoefficientKtoCs = value }.Save();
             }
         }
         // K-factor.
@@ -648,8 +637,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { FalseAlarmCoefficient = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { FalseAlarmCoefficient = value }.Save();
             }
         }
         public double ActivityMinCs
@@ -661,8 +649,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityMinCs137 = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityMinCs137 = value }.Save();
             }
         }
         public double ActivityMinK
@@ -674,8 +661,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityMinK40 = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityMinK40 = value }.Save();
             }
         }
         public double[] CsWindowRange
@@ -687,8 +673,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { CsWindowRange = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { CsWindowRange = value }.Save();
             }
         }
         public double[] KWindowRange
@@ -700,8 +685,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { KWindowRange = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { KWindowRange = value }.Save();
             }
         }
         public double ActivityCsThr
@@ -713,8 +697,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityCs137Thr = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityCs137Thr = value }.Save();
             }
         }
         public double ActivityKThr
@@ -726,8 +709,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityK40Thr = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { ActivityK40Thr = value }.Save();
             }
         }
         public double[] DoseRateThrs
@@ -739,8 +721,7 @@ namespace Pm1406DeviceLibrary
             }
             set
             {
-                ProgramSettings result = new ProgramSettings(ProgramSettings.SETTINGS_KEY) { DoseRateThrs = value };
-                result.Save();
+                new ProgramSettings(ProgramSettings.SETTINGS_KEY) { DoseRateThrs = value }.Save();
             }
         }
         #endregion
@@ -854,27 +835,27 @@ namespace Pm1406DeviceLibrary
                     uint nSecondsEstimatedRemaining = 0;
                     foreach (MeasuredValueType mode in Mode)
                     {
-                        double cpsMin;
+                        double activityMin;
                         double cps;
                         uint secondsEstimate;
                         ValueQual qualif;
                         double fault;
-                        double cpsCurrent;
+                        double cpsSaved;
 
                         switch (mode)
                         {
                             case MeasuredValueType.MeasuredValueTypeCs137:
-                                cpsCurrent = BkgCs137Cps;
+                                cpsSaved = BkgCs137Cps;
                                 // The Cs-137 energy window is turned into a channel range using
                                 // this spectrum's length. The lowest and highest energies of
                                 // RangeCs137 give the first and last channel.
                                 cps = CalculateCps(sp, MeasuredValueType.MeasuredValueTypeCs137, new uint[] { calibrationPoint.ToChannel(RangeCs137.Min(), (uint)sp.Data.Length), calibrationPoint.ToChannel(RangeCs137.Max(), (uint)sp.Data.Length) });
-                                cpsMin = ActivityMinCs137;
+                                activityMin = ActivityMinCs137;
                                 break;
                             case MeasuredValueType.MeasuredValueTypeK40:
-                                cpsCurrent = BkgK40Cps;
+                                cpsSaved = BkgK40Cps;
                                 cps = CalculateCps(sp, MeasuredValueType.MeasuredValueTypeK40, new uint[] { calibrationPoint.ToChannel(RangeK40.Min(), (uint)sp.Data.Length), calibrationPoint.ToChannel(RangeK40.Max(), (uint)sp.Data.Length) });
-                                cpsMin = ActivityMinK40;
+                                activityMin = ActivityMinK40;
                                 break;
                             default:
                                 continue;
@@ -882,14 +863,14 @@ namespace Pm1406DeviceLibrary
                         // A negative saved background rate means no usable background is stored.
                         // The value is reported as ValueQualParamsThr2 with no threshold or
                         // estimate, and it does not add to the remaining time.
-                        if (cpsCurrent < 0)
+                        if (cpsSaved < 0)
                         {
                             qualif = ValueQual.ValueQualParamsThr2;
                             measurementResult.MeasuredValue.Add(mode, new MeasuredValue() { Value = cps, Qualifier = qualif });
                         }
                         else
                         {
-                            secondsEstimate = GetEstimatedTime(mode, cpsMin, cps, timeStorage, 0);
+                            secondsEstimate = GetEstimatedTime(mode, activityMin, cps, timeStorage, 0);
                             // The relative uncertainty is FalseAlarmCoefficient / sqrt(counts).
                             // For example, 2 cps over 50 s gives 100 counts, and with a
                             // coefficient of 3 that is 0.3. With no rate or no time it is 1.
@@ -898,8 +879,8 @@ namespace Pm1406DeviceLibrary
                             // ValueQualNormal and ValueQualParamsThr2. Before that, the approximate
                             // test can already report ValueQualParamsThr2, but otherwise the
                             // result stays ValueQualNotReady.
-                            qualif = (timeStorage >= secondsEstimate) ? IsBkgChangedExact(cps, cpsCurrent, timeStorage) ? ValueQual.ValueQualParamsThr2 : ValueQual.ValueQualNormal : IsBkgChangedAprox(cps, cpsCurrent, timeStorage) ? ValueQual.ValueQualParamsThr2 : ValueQual.ValueQualNotReady;
-                            measurementResult.MeasuredValue.Add(mode, new MeasuredValue() { Value = cps, Threshold = cpsMin, Probability = fault, Qualifier = qualif });
+                            qualif = (timeStorage >= secondsEstimate) ? IsBkgChangedExact(cps, cpsSaved, timeStorage) ? ValueQual.ValueQualParamsThr2 : ValueQual.ValueQualNormal : IsBkgChangedAprox(cps, cpsSaved, timeStorage) ? ValueQual.ValueQualParamsThr2 : ValueQual.ValueQualNotReady;
+                            measurementResult.MeasuredValue.Add(mode, new MeasuredValue() { Value = cps, Threshold = activityMin, Probability = fault, Qualifier = qualif });
                             // The remaining time follows the slowest isotope, so the run continues
                             // until every enabled isotope has enough statistics.
                             if (nSecondsEstimatedRemaining < secondsEstimate)
