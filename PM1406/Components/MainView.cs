@@ -84,7 +84,7 @@ namespace PM1406.Components
         {
               // In metrology mode only the sample with Id -1 is offered, whatever the recent list
               // holds.
-              if(sample.Id == -1)
+              if(sample.Id == Sample.UNKNOWN_SAMPLE_ID)
               {
                   var gallItem = new GalleryItem
                       {
@@ -101,7 +101,7 @@ namespace PM1406.Components
               // && binds tighter than ||, so a sample with Id -1 is always listed; any other
               // sample needs both a place in the recent list and a country matching the current
               // standard's country (ISO code compared ignoring case).
-              if (sample.Id == -1 || Program.RESENT_SAMPLES_LIST.IndexOf(sample.Id) != -1 && sample.Country.IsoCode.Equals(Program.CURRENT_STANDARD.Country.IsoCode, StringComparison.InvariantCultureIgnoreCase))
+              if (sample.Id == Sample.UNKNOWN_SAMPLE_ID || Program.RESENT_SAMPLES_LIST.IndexOf(sample.Id) != -1 && sample.Country.IsoCode.Equals(Program.CURRENT_STANDARD.Country.IsoCode, StringComparison.InvariantCultureIgnoreCase))
               {
                   var gallItem = new GalleryItem
                   {

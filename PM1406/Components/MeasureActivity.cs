@@ -96,7 +96,7 @@ namespace PM1406.Components {
 
             // Id -1 marks a custom sample. It shows the threshold panel first, and the device
             // receives CurrentSample as null.
-            if (_data.Sample.Id == -1) {
+            if (_data.Sample.Id == Sample.UNKNOWN_SAMPLE_ID) {
                 startStopButton.Text = PM1406.Properties.Resources.Next;
 
                 panel2Control.Visible = true;
@@ -140,7 +140,7 @@ namespace PM1406.Components {
                 Program.DEVICE.SpectraPath = PM1406.Properties.Settings.Default.SpectraFilesStorage;
                 Program.DEVICE.ExampleVolume = _data.VolumeFactor;
                 Program.DEVICE.ExampleDensity = (double) (_data.Weight/_data.Volume);
-                Program.DEVICE.CurrentSample = _data.Sample.Id == -1 ? null : _data.Sample;
+                Program.DEVICE.CurrentSample = _data.Sample.Id == Sample.UNKNOWN_SAMPLE_ID ? null : _data.Sample;
                 continueMeasurement.Enabled = false; 
 
                 //succesfull BG check

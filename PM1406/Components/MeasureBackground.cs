@@ -819,13 +819,13 @@ namespace PM1406.Components
             {
                 // Durations above 1000 hours are shown as "not available" instead of as a time
                 // span.
-                e.DisplayText = row.EstimatedTime.TotalHours > 1000
+                e.DisplayText = row.EstimatedTime.TotalHours > TimeLine.MAX_MEASURE_HOURS
                                     ? Properties.Resources.NotAvaliable
                                     : row.EstimatedTime.ToString("d\\.hh\\:mm\\:ss");
             }
             else if (e.Column == gridColumnElapsedTime)
             {
-                e.DisplayText = row.ElapsedTime.TotalHours > 1000
+                e.DisplayText = row.ElapsedTime.TotalHours > TimeLine.MAX_MEASURE_HOURS
                                     ? Properties.Resources.NotAvaliable
                                     : row.ElapsedTime.ToString("d\\.hh\\:mm\\:ss");
             }
