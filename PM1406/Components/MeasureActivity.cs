@@ -268,14 +268,14 @@ namespace PM1406.Components {
             }
 
             // SET OVERVIEW QUALIFICATOR
-            ValueQual ctmQualificator = _CHOOSE_QUALIFICATOR(csQualificator, kQualificator);
-            MeasureQualificator qual = MeasureQualificator.QUALIFICATORS[ctmQualificator];
+            ValueQual overallQualificator = _CHOOSE_QUALIFICATOR(csQualificator, kQualificator);
+            MeasureQualificator qual = MeasureQualificator.QUALIFICATORS[overallQualificator];
             conclusion.Text = qual.Title;
             pictureOverlay.Image = qual.Image;
             // A usable verdict is shown as white text on the verdict colour. ValueQualNotReady and
             // ValueQualNotAvaliable keep a transparent background with coloured text, so they do
             // not look like a result.
-            if (ctmQualificator != ValueQual.ValueQualNotReady && ctmQualificator != ValueQual.ValueQualNotAvaliable) {
+            if (overallQualificator != ValueQual.ValueQualNotReady && overallQualificator != ValueQual.ValueQualNotAvaliable) {
                 conclusion.Appearance.ForeColor = System.Drawing.Color.White;
                 conclusion.Appearance.BackColor = qual.Color;
             } else {
@@ -330,10 +330,10 @@ namespace PM1406.Components {
 
             // VYHODNOTENIE QUALIFIKATOROV
 
-            ValueQual ctmQualificator = _CHOOSE_QUALIFICATOR(_csRow.ValueQual, _kRow.ValueQual);
+            ValueQual overallQualificator = _CHOOSE_QUALIFICATOR(_csRow.ValueQual, _kRow.ValueQual);
             // An overall ValueQualNotReady is only reported and nothing is stored. A stop by the
             // user goes through the dialog instead and can still save partial rows.
-            if (ctmQualificator == ValueQual.ValueQualNotReady) {
+            if (overallQualificator == ValueQual.ValueQualNotReady) {
                 DevExpress.XtraEditors.XtraMessageBox.Show(Properties.Resources.SampleCantBeEstimated, Properties.Resources.Warning, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
