@@ -97,7 +97,7 @@ namespace PM1406.Components
         {
             // The total is read before the timers stop and is the elapsed time plus the storage
             // time from the last SetProgress.
-            TimeSpan mTime = ElapsedTime + _storageTime;            
+            TimeSpan totalTime = ElapsedTime + _storageTime;            
             progress.Position = 0;
             activityIndicator.Position = 0;
             elapsedTimer.Stop();
@@ -106,7 +106,7 @@ namespace PM1406.Components
             // Until SetProgress runs again, ticks update only the elapsed and maximum time, not
             // the estimate or the bar.
             _dataAvaliable = false;
-            return mTime;
+            return totalTime;
         }
         #endregion
 
