@@ -37,7 +37,6 @@ namespace PM1406.Components {
 			this.columnStatus = new DevExpress.XtraGrid.Columns.GridColumn();
 			this.memo = new DevExpress.XtraEditors.MemoEdit();
 			this.timeLine = new PM1406.Components.TimeLine();
-			this.galleryControlGallery1 = new DevExpress.XtraBars.Ribbon.Gallery.GalleryControlGallery();
 			this.worker = new System.Windows.Forms.Timer(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.groupControl)).BeginInit();
 			this.groupControl.SuspendLayout();
@@ -277,7 +276,6 @@ namespace PM1406.Components {
 		private DevExpress.XtraGrid.Views.Grid.GridView gridView2;
 		private DevExpress.XtraGrid.Columns.GridColumn columnName;
 		private DevExpress.XtraGrid.Columns.GridColumn columnStatus;
-		private DevExpress.XtraBars.Ribbon.Gallery.GalleryControlGallery galleryControlGallery1;
 		private DevExpress.XtraEditors.MemoEdit memo;
 		private DevExpress.XtraNavBar.NavBarControl navBarControl1;
 		private DevExpress.XtraNavBar.NavBarGroup navBarShowDetails;

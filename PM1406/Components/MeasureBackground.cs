@@ -25,7 +25,6 @@ namespace PM1406.Components
 
         private IContainer components;
         private SplitContainerControl splitContainerControl1;
-        private DevExpress.XtraBars.Ribbon.Gallery.GalleryControlGallery galleryControlGallery1;
         private GroupControl groupControl;
         private TableLayoutPanel tableLayoutPanel1;
         private SimpleButton cancelButton;
@@ -138,7 +137,6 @@ namespace PM1406.Components
             gridColumnElapsedTime = new GridColumn();
             gridColumnStandard = new GridColumn();
             gridColumnConfiguration = new GridColumn();
-            galleryControlGallery1 = new DevExpress.XtraBars.Ribbon.Gallery.GalleryControlGallery();
             worker = new System.Windows.Forms.Timer(components);
             exportFileDialog = new OpenFileDialog();
             ((ISupportInitialize)splitContainerControl1).BeginInit();
