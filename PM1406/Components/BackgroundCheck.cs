@@ -124,8 +124,7 @@ namespace PM1406.Components {
 				Settings.Default.checkBackgroundLastTime = DateTime.Now;
 				Settings.Default.Save();
 				if (anyOutOfRange) {
-					DialogResult dialogResult = XtraMessageBox.Show(Resources.BackgroundOutOfRange, Resources.Warning, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
-					if (dialogResult == DialogResult.Yes) {
+					if (XtraMessageBox.Show(Resources.BackgroundOutOfRange, Resources.Warning, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes) {
 						Program.MAIN_FORM.SetView(ViewType.MEASURE_BACKGROUND, null);
 					}
 				} else {
