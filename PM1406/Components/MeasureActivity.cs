@@ -74,7 +74,7 @@ namespace PM1406.Components {
                 return;
             }
             _ResetData();
-            checkBgLabelWarning.Visible = Properties.Settings.Default.checkBackgroundInterval == 1;
+            checkBgLabelWarning.Visible = (CheckBackgroundIntervals) Properties.Settings.Default.checkBackgroundInterval == CheckBackgroundIntervals.BEFORE_ACTIVITY_MEASUREMENT;
             navBarShowDetails.Expanded = Properties.Settings.Default.ShowMeasureDetails;
             panel1Control.Dock = DockStyle.Fill;
             panel2Control.Dock = DockStyle.Fill;
@@ -151,7 +151,7 @@ namespace PM1406.Components {
                 }
 
                 //can done future BG test
-                if (!_data.AutoStart && Properties.Settings.Default.checkBackgroundInterval == 1) {
+                if (!_data.AutoStart && (CheckBackgroundIntervals) Properties.Settings.Default.checkBackgroundInterval == CheckBackgroundIntervals.BEFORE_ACTIVITY_MEASUREMENT) {
                     _data.AutoStart = true;
                     Program.MAIN_FORM.SetView(ViewType.CHECK_BACKGROUND, _data);
                     return;
