@@ -74,7 +74,7 @@ namespace PM1406.Components {
                 return;
             }
             _ResetData();
-            checkBgLabelWarning.Visible = Properties.Settings.Default.checkBackgroundInterval == 1;
+            checkBgLabelWarning.Visible = (CheckBackgroundIntervals) Properties.Settings.Default.checkBackgroundInterval == CheckBackgroundIntervals.BEFORE_ACTIVITY_MEASUREMENT;
             navBarShowDetails.Expanded = Properties.Settings.Default.ShowMeasureDetails;
             panel1Control.Dock = DockStyle.Fill;
             panel2Control.Dock = DockStyle.Fill;
@@ -96,7 +96,7 @@ namespace PM1406.Components {
 
             // Id -1 marks a custom sample. It shows the threshold panel first, and the device
             // receives CurrentSample as null.
-            if (_data.Sample.Id == -1) {
+            if (_data.Sample.Id == Sample.UNKNOWN_SAMPLE_ID) {
                 startStopButton.Text = PM1406.Properties.Resources.Next;
 
                 panel2Control.Visible = true;
@@ -140,7 +140,7 @@ namespace PM1406.Components {
                 Program.DEVICE.SpectraPath = PM1406.Properties.Settings.Default.SpectraFilesStorage;
                 Program.DEVICE.ExampleVolume = _data.VolumeFactor;
                 Program.DEVICE.ExampleDensity = (double) (_data.Weight/_data.Volume);
-                Program.DEVICE.CurrentSample = _data.Sample.Id == -1 ? null : _data.Sample;
+                Program.DEVICE.CurrentSample = _data.Sample.Id == Sample.UNKNOWN_SAMPLE_ID ? null : _data.Sample;
                 continueMeasurement.Enabled = false; 
 
                 //succesfull BG check
@@ -151,7 +151,7 @@ namespace PM1406.Components {
                 }
 
                 //can done future BG test
-                if (!_data.AutoStart && Properties.Settings.Default.checkBackgroundInterval == 1) {
+                if (!_data.AutoStart && (CheckBackgroundIntervals) Properties.Settings.Default.checkBackgroundInterval == CheckBackgroundIntervals.BEFORE_ACTIVITY_MEASUREMENT) {
                     _data.AutoStart = true;
                     Program.MAIN_FORM.SetView(ViewType.CHECK_BACKGROUND, _data);
                     return;
@@ -268,14 +268,14 @@ namespace PM1406.Components {
             }
 
             // SET OVERVIEW QUALIFICATOR
-            ValueQual ctmQualificator = _CHOOSE_QUALIFICATOR(csQualificator, kQualificator);
-            MeasureQualificator qual = MeasureQualificator.QUALIFICATORS[ctmQualificator];
+            ValueQual overallQualificator = _CHOOSE_QUALIFICATOR(csQualificator, kQualificator);
+            MeasureQualificator qual = MeasureQualificator.QUALIFICATORS[overallQualificator];
             conclusion.Text = qual.Title;
             pictureOverlay.Image = qual.Image;
             // A usable verdict is shown as white text on the verdict colour. ValueQualNotReady and
             // ValueQualNotAvaliable keep a transparent background with coloured text, so they do
             // not look like a result.
-            if (ctmQualificator != ValueQual.ValueQualNotReady && ctmQualificator != ValueQual.ValueQualNotAvaliable) {
+            if (overallQualificator != ValueQual.ValueQualNotReady && overallQualificator != ValueQual.ValueQualNotAvaliable) {
                 conclusion.Appearance.ForeColor = System.Drawing.Color.White;
                 conclusion.Appearance.BackColor = qual.Color;
             } else {
@@ -330,10 +330,10 @@ namespace PM1406.Components {
 
             // VYHODNOTENIE QUALIFIKATOROV
 
-            ValueQual ctmQualificator = _CHOOSE_QUALIFICATOR(_csRow.ValueQual, _kRow.ValueQual);
+            ValueQual overallQualificator = _CHOOSE_QUALIFICATOR(_csRow.ValueQual, _kRow.ValueQual);
             // An overall ValueQualNotReady is only reported and nothing is stored. A stop by the
             // user goes through the dialog instead and can still save partial rows.
-            if (ctmQualificator == ValueQual.ValueQualNotReady) {
+            if (overallQualificator == ValueQual.ValueQualNotReady) {
                 DevExpress.XtraEditors.XtraMessageBox.Show(Properties.Resources.SampleCantBeEstimated, Properties.Resources.Warning, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }

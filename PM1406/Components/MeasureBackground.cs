@@ -25,7 +25,6 @@ namespace PM1406.Components
 
         private IContainer components;
         private SplitContainerControl splitContainerControl1;
-        private DevExpress.XtraBars.Ribbon.Gallery.GalleryControlGallery galleryControlGallery1;
         private GroupControl groupControl;
         private TableLayoutPanel tableLayoutPanel1;
         private SimpleButton cancelButton;
@@ -138,7 +137,6 @@ namespace PM1406.Components
             gridColumnElapsedTime = new GridColumn();
             gridColumnStandard = new GridColumn();
             gridColumnConfiguration = new GridColumn();
-            galleryControlGallery1 = new DevExpress.XtraBars.Ribbon.Gallery.GalleryControlGallery();
             worker = new System.Windows.Forms.Timer(components);
             exportFileDialog = new OpenFileDialog();
             ((ISupportInitialize)splitContainerControl1).BeginInit();
@@ -819,13 +817,13 @@ namespace PM1406.Components
             {
                 // Durations above 1000 hours are shown as "not available" instead of as a time
                 // span.
-                e.DisplayText = row.EstimatedTime.TotalHours > 1000
+                e.DisplayText = row.EstimatedTime.TotalHours > TimeLine.MAX_MEASURE_HOURS
                                     ? Properties.Resources.NotAvaliable
                                     : row.EstimatedTime.ToString("d\\.hh\\:mm\\:ss");
             }
             else if (e.Column == gridColumnElapsedTime)
             {
-                e.DisplayText = row.ElapsedTime.TotalHours > 1000
+                e.DisplayText = row.ElapsedTime.TotalHours > TimeLine.MAX_MEASURE_HOURS
                                     ? Properties.Resources.NotAvaliable
                                     : row.ElapsedTime.ToString("d\\.hh\\:mm\\:ss");
             }
