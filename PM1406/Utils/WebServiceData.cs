@@ -51,11 +51,11 @@ namespace PM1406.Utils
         /// </summary>
         internal static void FETCH()
         {
-            var _standards = new List<object>();
+            var standards = new List<object>();
             _FETCH(Properties.Settings.Default.WebServiceDataBaseUri + 
                 Properties.Settings.Default.WebServiceDataStandards + "/" +
                 Properties.Settings.Default.WebServiceDataQueryString,
-                _standards);
+                standards);
 
             var samples = new List<object>();
             _FETCH(Properties.Settings.Default.WebServiceDataBaseUri +
@@ -64,44 +64,43 @@ namespace PM1406.Utils
                 samples);
 
 
-            Serializer.SAVE(_standards.Cast<Pm1406DeviceLibrary.Standard>().ToList(), _FILE_STANDARDS);
+            Serializer.SAVE(standards.Cast<Pm1406DeviceLibrary.Standard>().ToList(), _FILE_STANDARDS);
             Serializer.SAVE(samples.Cast<Pm1406DeviceLibrary.Sample>().ToList(), _FILE_SAMPLES);
         }
 
         /// <summary>
         /// Follows Meta.Next recursively, appending every page into the same list.
         /// </summary>
-        private static void _FETCH(string s, List<object> list)
+        private static void _FETCH(string address, List<object> list)
         {
             using (WebClient wc = new WebClient())
             {
-                string xml = wc.DownloadString(s);
+                string xml = wc.DownloadString(address);
 
-                var reader = new StringReader(xml);
-                var xmlReader = XmlReader.Create(reader,
+                var xmlReader = XmlReader.Create(new StringReader(xml),
                     new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null });
-                object obj = null;
+                object response = null;
 
                 // The resource the address asks for tells standards from samples.
-                if (s.StartsWith(Properties.Settings.Default.WebServiceDataBaseUri + Properties.Settings.Default.WebServiceDataStandards + "/"))
+                if (address.StartsWith(Properties.Settings.Default.WebServiceDataBaseUri + Properties.Settings.Default.WebServiceDataStandards + "/"))
                 {
                     var serializer = new XmlSerializer(typeof (StandardResponse));
-                    obj = serializer.Deserialize(xmlReader);
-                    list.AddRange(((StandardResponse) obj).Standards);
+                    response = serializer.Deserialize(xmlReader);
+                    list.AddRange(((StandardResponse) response).Standards);
                 }
-                else if (s.StartsWith(Properties.Settings.Default.WebServiceDataBaseUri + Properties.Settings.Default.WebServiceDataSamples + "/"))
+                else if (address.StartsWith(Properties.Settings.Default.WebServiceDataBaseUri + Properties.Settings.Default.WebServiceDataSamples + "/"))
                 {
                     var serializer = new XmlSerializer(typeof(SampleResponse));
-                    obj = serializer.Deserialize(xmlReader);
-                    list.AddRange(((SampleResponse)obj).Standards);
+                    response = serializer.Deserialize(xmlReader);
+                    list.AddRange(((SampleResponse)response).Standards);
                 }
 
-                if (obj == null) return;
+                if (response == null) return;
 
                 // A non-empty Next is treated as a path relative to the base URI.
-                if (!string.IsNullOrEmpty(((Response) obj).Meta.Next))
+                if (!string.IsNullOrEmpty(((Response) response).Meta.Next))
                 {
-                    _FETCH(Properties.Settings.Default.WebServiceDataBaseUri + ((Response)obj).Meta.Next, list);   
+                    _FETCH(Properties.Settings.Default.WebServiceDataBaseUri + ((Response)response).Meta.Next, list);   
                 }
             }
         }
@@ -118,9 +117,9 @@ namespace PM1406.Utils
 
         public static IEnumerable<Pm1406DeviceLibrary.Sample> READ_SAMPLES()
         {
-            var standards = (List<Pm1406DeviceLibrary.Sample>)Serializer.LOAD(_FILE_SAMPLES);
+            var samples = (List<Pm1406DeviceLibrary.Sample>)Serializer.LOAD(_FILE_SAMPLES);
 
-            return standards ?? new List<Pm1406DeviceLibrary.Sample>();
+            return samples ?? new List<Pm1406DeviceLibrary.Sample>();
         }
     }
 }
