@@ -225,8 +225,8 @@ namespace PM1406
             // to deserialize aborts the whole load.
             var xmlFiles = IODirectory.GetFiles(directory, "Standard_*.xml");
             var standards = xmlFiles
-                .Select(std => new { std, xmlSerializer = new XmlSerializer(typeof(Standard)) })
-                .Select(e => new { e, reader = new IOStreamReader(e.std) })
+                .Select(file => new { file, xmlSerializer = new XmlSerializer(typeof(Standard)) })
+                .Select(e => new { e, reader = new IOStreamReader(e.file) })
                 .Select(e => { using (e.reader) return (Standard)e.e.xmlSerializer.Deserialize(e.reader); });
             // The query is lazy; files are opened and deserialized only as this loop enumerates
             // them.
@@ -316,11 +316,11 @@ namespace PM1406
             var directory = IOPath.GetDirectoryName(Application.ExecutablePath) + IOPath.DirectorySeparatorChar + "Generic" + IOPath.DirectorySeparatorChar + "Samples" + IOPath.DirectorySeparatorChar;
             // Every file in Samples is read as a Sample regardless of extension.
             var xmlFiles = IODirectory.GetFiles(directory);
-            foreach (var xml in xmlFiles)
+            foreach (var file in xmlFiles)
             {
                 var xmlSerializer = new XmlSerializer(typeof(Sample));
                 Sample sample;
-                using (var reader = new IOStreamReader(xml))
+                using (var reader = new IOStreamReader(file))
                     sample = (Sample)xmlSerializer.Deserialize(reader);
 
                 foreach (var standard in STANDARDS)

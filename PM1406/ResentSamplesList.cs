@@ -37,9 +37,7 @@ namespace PM1406.Utils
         public static ResentSamplesList LOAD()
         {
             // Without a saved file the list starts with the single value -1.
-            var resentSamplesList = (ResentSamplesList)(Serializer.LOAD(_FILE) ?? new ResentSamplesList { -1 });
-
-            return resentSamplesList;
+            return (ResentSamplesList)(Serializer.LOAD(_FILE) ?? new ResentSamplesList { -1 });
         }
     }
 }
