@@ -3,7 +3,7 @@ using Pm1406DeviceLibrary;
 namespace PM1406.Components
 {
     /// <summary>
-    /// Stores data passed from SelectSampleProperties into MeasueActicity
+    /// Stores data passed from SelectDensity into MeasureActivity
     /// </summary>
     public class MeasureActivityData
     {

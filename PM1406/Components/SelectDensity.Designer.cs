@@ -127,7 +127,7 @@ namespace PM1406.Components
             this.trackBar.Properties.Orientation = ((System.Windows.Forms.Orientation)(resources.GetObject("trackBar.Properties.Orientation")));
             this.trackBar.Properties.TickStyle = System.Windows.Forms.TickStyle.TopLeft;
             this.tableLayoutPanel3.SetRowSpan(this.trackBar, 2);
-            this.trackBar.EditValueChanged += new System.EventHandler(this._RangeTrackBarControl1EditValueChanged);
+            this.trackBar.EditValueChanged += new System.EventHandler(this._TrackBarEditValueChanged);
             // 
             // tableLayoutPanel2
             // 

@@ -34,7 +34,7 @@ namespace PM1406.Components
             pictureBox1.BackColor = System.Drawing.Color.Transparent;
         }
 
-        private void _RangeTrackBarControl1EditValueChanged(object sender, EventArgs e)
+        private void _TrackBarEditValueChanged(object sender, EventArgs e)
         {
             // Images run in reverse order: position 0 shows cup_04 and position 4 shows cup_00.
             switch (trackBar.Value)
