@@ -92,16 +92,16 @@ namespace PM1406.Components
 		private void _TreeListDoubleClick(object sender, EventArgs e)
 		{
 			TreeList tree = (TreeList)sender;
-			TreeListHitInfo ht = tree.CalcHitInfo(tree.PointToClient(Control.MousePosition));
+			TreeListHitInfo hitInfo = tree.CalcHitInfo(tree.PointToClient(Control.MousePosition));
 
-			if (ht.Node == null) 
+			if (hitInfo.Node == null) 
 			{
 				return;
 			}
 
 			// Level 0 nodes are activity groups, not samples, so they cannot open the density
 			// view.
-			if (ht.Node.Level == 0) 
+			if (hitInfo.Node.Level == 0) 
 			{
 				return;
 			}
@@ -109,7 +109,7 @@ namespace PM1406.Components
 
 			// Node Id is taken as the index into the binding source, which holds groups first and
 			// then samples in insertion order.
-			Sample sample = (Sample)sampleBindingObjectBindingSource[ht.Node.Id];
+			Sample sample = (Sample)sampleBindingObjectBindingSource[hitInfo.Node.Id];
 			Program.MAIN_FORM.SetView(Forms.ViewType.SELECT_DENSITY, sample);
 		}
 

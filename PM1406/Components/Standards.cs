@@ -53,10 +53,10 @@ namespace PM1406.Components
 
 		private void _StandardsListSelectedValueChanged( object sender, EventArgs e )
 		{
-			var st = (Standard)this.standardsList.SelectedItem;
+			var standard = (Standard)this.standardsList.SelectedItem;
 			// Falls back to the brick image when nothing is selected or the standard has no
 			// picture.
-			this.picture.Image = st != null && st.Picture != null ? st.Picture.Image : Resources.brick;
+			this.picture.Image = standard != null && standard.Picture != null ? standard.Picture.Image : Resources.brick;
 		}
 	}
 }
