@@ -70,8 +70,7 @@ namespace PM1406.Components
 
             // Read into memory, so the file at UNKNOWN_SAMPLE_IMAGE is not locked while this
             // control shows it.
-            var image = Serializer.FROM_FILE(Program.UNKNOWN_SAMPLE_IMAGE);
-            unknownSampleImage.Image = image;
+            unknownSampleImage.Image = Serializer.FROM_FILE(Program.UNKNOWN_SAMPLE_IMAGE);
 
             // Для японского языка отключить возможность выставлять режим верификации 
              if (Settings.Default.Language.Name == "ja")
