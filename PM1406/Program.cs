@@ -304,7 +304,7 @@ namespace PM1406
             var image = Serializer.FROM_FILE(UNKNOWN_SAMPLE_IMAGE);
             var unknown = new Sample
             {
-                Id = -1, 
+                Id = Sample.UNKNOWN_SAMPLE_ID, 
                 Title = Properties.Resources.Unknown_Product_Title, 
                 Picture = new Picture() { Image = image }, 
                 Description = Properties.Resources.Unknown_Product_Description

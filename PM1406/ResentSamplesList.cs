@@ -37,7 +37,7 @@ namespace PM1406.Utils
         public static ResentSamplesList LOAD()
         {
             // Without a saved file the list starts with the single value -1.
-            return (ResentSamplesList)(Serializer.LOAD(_FILE) ?? new ResentSamplesList { -1 });
+            return (ResentSamplesList)(Serializer.LOAD(_FILE) ?? new ResentSamplesList { Pm1406DeviceLibrary.Sample.UNKNOWN_SAMPLE_ID });
         }
     }
 }

@@ -56,7 +56,7 @@ namespace PM1406.Components
 			// ISO code of the current standard, compared ignoring case.
 			foreach (SampleBindingObject s in 
 				Program.SAMPLES.Select(SampleBindingObject.FROM_SAMPLE)
-					.Where(s => s != null && s.Id != -1 && 
+					.Where(s => s != null && s.Id != Sample.UNKNOWN_SAMPLE_ID && 
 						s.Country.IsoCode.Equals(Program.CURRENT_STANDARD.Country.IsoCode, 
 						StringComparison.InvariantCultureIgnoreCase))) 
 			{

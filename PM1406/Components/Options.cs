@@ -228,7 +228,7 @@ namespace PM1406.Components
 
                     // Only the first sample with Id -1 is updated, and the break stops the loop
                     // after it.
-                    foreach (var sample in Program.SAMPLES.Where(sample => sample.Id == -1))
+                    foreach (var sample in Program.SAMPLES.Where(sample => sample.Id == Sample.UNKNOWN_SAMPLE_ID))
                     {
                         sample.Picture = new Picture {Image = unknownSampleImage.Image};
                         break;

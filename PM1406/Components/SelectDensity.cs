@@ -62,7 +62,7 @@ namespace PM1406.Components
             weight.Properties.MinValue = trackBar.Value * volume.Properties.Increment * 0.2m;
             // A sample with Id -1 gets no weight prefilled from its density, so the operator
             // enters it by hand.
-            if (_sample.Id != -1)
+            if (_sample.Id != Pm1406DeviceLibrary.Sample.UNKNOWN_SAMPLE_ID)
             {
                 weight.Value = trackBar.Value*volume.Properties.Increment*(decimal) _sample.Density;
             }
